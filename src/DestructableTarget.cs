@@ -1,0 +1,47 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+public class DestructableTarget : MonoBehaviour {
+	public GameObject efx_Dead;
+	public GameObject targetObject;
+	public float healthPoint=5f;
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	void OnEnable () {
+		var tmpTrans =this.transform.position;
+		switch(Random.Range(0,3)){
+			case 0: tmpTrans.x=CommonValue.CommonPosition.LEFTLINE.x;break;
+			case 1: tmpTrans.x=CommonValue.CommonPosition.CENTERLINE.x;break;
+			case 2: tmpTrans.x=CommonValue.CommonPosition.RIGHTLINE.x;break;
+		}
+	
+		this.transform.position=tmpTrans;
+	}
+
+
+
+	void OnTriggerEnter(Collider other) {
+		if(other.gameObject.gameObject.layer==LayerMask.NameToLayer("Bullet")){
+			healthPoint--;
+			if(healthPoint<=0){
+				Destruct();
+
+				int totalDestroyNestCount = ObscuredPrefs.GetInt("TotalDestroyNestCount",0);
+				totalDestroyNestCount++;
+				ObscuredPrefs.SetInt("TotalDestroyNestCount",totalDestroyNestCount);
+				AchievementManager.instance.CheckAch(CommonValue.AchIndex.Kill_3Nest,totalDestroyNestCount);
+			}
+		}
+		
+	}
+	public void Destruct(){
+		if(efx_Dead!=null){
+			var tmp=Instantiate(efx_Dead) as GameObject;
+			tmp.transform.position=this.transform.position;
+		}
+		targetObject.SendMessage("Collapse");
+		Destroy(this.gameObject);
+	}
+}
