@@ -64,7 +64,7 @@ public class AchievementManager : MonoBehaviour {
         
     }
 
-    public void CheckAch(CommonValue.AchIndex index, int vValue)
+    public void CheckAch(CommonValue.AchIndex index, int vValue = 0)
     {
         if (ObscuredPrefs.GetBool("IgnoreAch", false) == true)
             return;

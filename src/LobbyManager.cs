@@ -13,6 +13,7 @@ public class LobbyManager : MonoBehaviour
 		MeATT,
 		MeSP,
 		MeAP,
+		Item,
 	}
 
 	public static LobbyManager instance;
@@ -36,6 +37,7 @@ public class LobbyManager : MonoBehaviour
 
 	private Hashtable lobbyEvent;
 	private PopupIndex lastPopupIndex;
+	private int lastItemIndex;
 
 	void Awake()
 	{
@@ -463,6 +465,8 @@ public class LobbyManager : MonoBehaviour
 		                                         string.Empty + CommonValue.BalanceTable.needGem_Item[itemIndex],
 		                                         img_Popup_Item[itemIndex]);
 		UIManager_Lobby.instance.ShowPopupShop();
+		lastPopupIndex = PopupIndex.Item;
+		lastItemIndex = itemIndex;
 	}
 
 	public void UpgradeDragonBuy(int upgradeIndex)
@@ -600,6 +604,9 @@ public class LobbyManager : MonoBehaviour
 		case PopupIndex.MeAP:
 			/// 미 AP 업그레이드
 			ConfirmBuyUpgrade_Me(2);
+			break;
+		case PopupIndex.Item:
+			UIManager_ItemShop.instance.BuyItem(lastItemIndex);
 			break;
 		}
 	}

@@ -253,6 +253,10 @@ public class MeControl : MonoBehaviour
             }
         }
         DoMeleeAttack(attackDirection);
+
+        EnemyBase targetEnemy = targetObject.GetComponentInParent<EnemyBase>();
+        if (targetEnemy != null)
+            targetEnemy.Damage(meleeDamage, true);
     }
 
     public void SwingEnd()

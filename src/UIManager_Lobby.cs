@@ -19,6 +19,8 @@ public class UIManager_Lobby : MonoBehaviour {
         set
         {
             str_Popup_Title = value;
+            foreach (Text view in text_PopupTitle)
+                view.text = value;
         }
     }
 
@@ -34,6 +36,8 @@ public class UIManager_Lobby : MonoBehaviour {
         set
         {
             str_Popup_Desc = value;
+            foreach (Text view in text_PopupDesc)
+                view.text = value;
         }
     }
 
@@ -49,10 +53,13 @@ public class UIManager_Lobby : MonoBehaviour {
         set
         {
             str_Popup_Price = value;
+            foreach (Text view in text_PopupPrice)
+                view.text = value;
         }
     }
 
-    private Image img_Popup;
+    public Text[] text_PopupTitle, text_PopupDesc, text_PopupPrice;
+    public Image img_Popup;
 
     public Sprite Img_Popup
     {
