@@ -334,7 +334,7 @@ public class DragonLineMove : MonoBehaviour
     IEnumerator MoveJumpProcess()
     {
         //상승
-        while (_transform.position.y <= 6.01f)
+        while (_transform.position.y < 6.01f)
         {
             iTween.MoveUpdate(gameObject, iTween.Hash(
                 "position",

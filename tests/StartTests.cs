@@ -8,15 +8,15 @@ public class StartTests
     [Fact]
     public void FirstRunTakesTheSystemLanguageAndATapGoesToTheLobby()
     {
-        CultureInfo culture = CultureInfo.CurrentUICulture;
-        CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("ja-JP");
         try
         {
             Play.Load("Start");
         }
         finally
         {
-            CultureInfo.CurrentUICulture = culture;
+            CultureInfo.CurrentCulture = culture;
         }
         Assert.Equal((int)CommonValue.LanguageSet.JAPANESE, ObscuredPrefs.GetInt("Language"));
 

@@ -48,8 +48,6 @@ namespace UnityEngine
             }
         }
 
-        public int length { get { return _keys.Length; } }
-
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             float tangent = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);

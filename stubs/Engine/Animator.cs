@@ -208,10 +208,9 @@ namespace UnityEngine
         internal static void UpdateAll()
         {
             float dt = Time.deltaTime;
-            foreach (Component c in new List<Component>(Engine.LiveComponents()))
+            foreach (Animator animator in Engine.Animators().ToArray())
             {
-                Animator animator = c as Animator;
-                if (animator != null && animator.live)
+                if (animator.live && !animator.destroyed)
                 {
                     animator.Tick(dt);
                 }

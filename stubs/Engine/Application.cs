@@ -14,7 +14,7 @@ namespace UnityEngine
         {
             get
             {
-                CultureInfo culture = CultureInfo.CurrentUICulture;
+                CultureInfo culture = CultureInfo.CurrentCulture;
                 string name = culture.Name;
                 switch (culture.TwoLetterISOLanguageName)
                 {

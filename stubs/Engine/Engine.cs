@@ -24,6 +24,10 @@ namespace UnityEngine
 
         private static List<GameObject> objects = new List<GameObject>();
         private static List<Component> components = new List<Component>();
+        private static List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+        private static List<Animator> animators = new List<Animator>();
+        private static List<Component> physicsParts = new List<Component>();
+        private static List<MonoBehaviour> toStart = new List<MonoBehaviour>();
         private static List<PendingDestroy> destroys = new List<PendingDestroy>();
         private static List<PendingInvoke> invokes = new List<PendingInvoke>();
         private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -142,6 +146,10 @@ namespace UnityEngine
             }
             objects = new List<GameObject>();
             components = new List<Component>();
+            scripts = new List<MonoBehaviour>();
+            animators = new List<Animator>();
+            physicsParts = new List<Component>();
+            toStart = new List<MonoBehaviour>();
             destroys = new List<PendingDestroy>();
             invokes = new List<PendingInvoke>();
             building = false;
@@ -178,6 +186,18 @@ namespace UnityEngine
         internal static void Register(Component c)
         {
             components.Add(c);
+            if (c is MonoBehaviour)
+            {
+                scripts.Add((MonoBehaviour)c);
+            }
+            else if (c is Animator)
+            {
+                animators.Add((Animator)c);
+            }
+            else if (c is Rigidbody || c is Collider)
+            {
+                physicsParts.Add(c);
+            }
         }
 
         internal static IEnumerable<GameObject> LiveObjects()
@@ -189,6 +209,16 @@ namespace UnityEngine
                     yield return objects[i];
                 }
             }
+        }
+
+        internal static List<Animator> Animators()
+        {
+            return animators;
+        }
+
+        internal static List<Component> PhysicsParts()
+        {
+            return physicsParts;
         }
 
         internal static IEnumerable<Component> LiveComponents()
@@ -206,6 +236,9 @@ namespace UnityEngine
         {
             objects.RemoveAll(go => go.destroyed);
             components.RemoveAll(c => c.destroyed);
+            scripts.RemoveAll(c => c.destroyed);
+            animators.RemoveAll(c => c.destroyed);
+            physicsParts.RemoveAll(c => c.destroyed);
         }
 
         // Lifecycle.
@@ -234,6 +267,10 @@ namespace UnityEngine
                 if (shouldLive && !c.live)
                 {
                     c.live = true;
+                    if (!c.started && c is MonoBehaviour)
+                    {
+                        toStart.Add((MonoBehaviour)c);
+                    }
                     c.EngineEnable();
                 }
                 else if (!shouldLive && c.live)
@@ -282,18 +319,18 @@ namespace UnityEngine
             }
         }
 
+        // Start of the scripts that became live and have not started, in the order they did.
         private static void RunStarts()
         {
-            bool any = true;
-            while (any)
+            while (toStart.Count > 0)
             {
-                any = false;
-                foreach (Component c in components.ToArray())
+                List<MonoBehaviour> current = toStart;
+                toStart = new List<MonoBehaviour>();
+                foreach (MonoBehaviour c in current)
                 {
-                    if (c is MonoBehaviour && c.live && !c.started && !c.destroyed)
+                    if (c.live && !c.started && !c.destroyed)
                     {
                         c.started = true;
-                        any = true;
                         CallMessage(c, "Start");
                     }
                 }
@@ -302,9 +339,9 @@ namespace UnityEngine
 
         private static void CallAll(string message)
         {
-            foreach (Component c in components.ToArray())
+            foreach (MonoBehaviour c in scripts.ToArray())
             {
-                if (c is MonoBehaviour && c.live && c.started && !c.destroyed)
+                if (c.live && c.started && !c.destroyed)
                 {
                     CallMessage(c, message);
                 }
@@ -543,7 +580,12 @@ namespace UnityEngine
                 }
                 return;
             }
-            Component component = (Component)target;
+            Component component = target as Component;
+            if (component is null)
+            {
+                target.destroyed = true;
+                return;
+            }
             if (component is Transform)
             {
                 Debug.LogError("Destroying the Transform component of a GameObject is not permitted.");

@@ -155,6 +155,10 @@ namespace UnityEngine
             {
                 f.SetValue(to, Remap(f.GetValue(from), map));
             }
+            if (from is Behaviour)
+            {
+                ((Behaviour)to).enabledValue = ((Behaviour)from).enabledValue;
+            }
         }
 
         private static object Remap(object value, Dictionary<Object, Object> map)
@@ -274,7 +278,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0)
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
                     {
                         continue;
                     }
@@ -309,7 +313,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            return type.IsValueType || type.Namespace == "UnityEngine" || (type.Attributes & TypeAttributes.Serializable) != 0;
+            return type.IsValueType || type.Namespace == "UnityEngine" || type.IsDefined(typeof(SerializableAttribute), false);
         }
 
         private static bool HasSerializeField(FieldInfo f)

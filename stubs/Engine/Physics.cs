@@ -110,9 +110,9 @@ namespace UnityEngine
         {
             float dt = Time.deltaTime;
             List<Collider> colliders = new List<Collider>();
-            foreach (Component c in Engine.LiveComponents())
+            foreach (Component c in Engine.PhysicsParts().ToArray())
             {
-                if (!c.gameObjectValue.activeInHierarchy)
+                if (c.destroyed || !c.gameObjectValue.activeInHierarchy)
                 {
                     continue;
                 }
@@ -137,29 +137,36 @@ namespace UnityEngine
                 }
             }
 
-            Dictionary<long, Collider[]> now = new Dictionary<long, Collider[]>();
-            for (int i = 0; i < colliders.Count; i++)
+            // World shapes once a frame, then a sweep along x: only pairs whose x ranges meet
+            // are tested.
+            List<Shape> shapes = new List<Shape>();
+            foreach (Collider collider in colliders)
             {
-                for (int j = i + 1; j < colliders.Count; j++)
+                shapes.Add(new Shape(collider));
+            }
+            shapes.Sort((a, b) => a.min.x.CompareTo(b.min.x));
+            Dictionary<long, Collider[]> now = new Dictionary<long, Collider[]>();
+            for (int i = 0; i < shapes.Count; i++)
+            {
+                Shape a = shapes[i];
+                for (int j = i + 1; j < shapes.Count && shapes[j].min.x <= a.max.x; j++)
                 {
-                    Collider a = colliders[i];
-                    Collider b = colliders[j];
-                    if (!a.isTrigger && !b.isTrigger)
+                    Shape b = shapes[j];
+                    if (!a.collider.isTrigger && !b.collider.isTrigger)
                     {
                         continue;
                     }
-                    if (ReferenceEquals(a.gameObjectValue, b.gameObjectValue))
+                    if (ReferenceEquals(a.collider.gameObjectValue, b.collider.gameObjectValue))
                     {
                         continue;
                     }
-                    Rigidbody ra = a.attachedRigidbody;
-                    if (ra is not null && ReferenceEquals(ra, b.attachedRigidbody))
+                    if (a.body is not null && ReferenceEquals(a.body, b.body))
                     {
                         continue;
                     }
-                    if (Overlap(a, b))
+                    if (a.Overlaps(b))
                     {
-                        now[Key(a, b)] = new Collider[] { a, b };
+                        now[Key(a.collider, b.collider)] = new Collider[] { a.collider, b.collider };
                     }
                 }
             }
@@ -242,69 +249,80 @@ namespace UnityEngine
             }
         }
 
-        private static bool Overlap(Collider a, Collider b)
+        // A collider's shape in world space: a sphere, or the axis-aligned box that holds the
+        // turned box.
+        private class Shape
         {
-            SphereCollider sa = a as SphereCollider;
-            SphereCollider sb = b as SphereCollider;
-            if (sa != null && sb != null)
+            public readonly Collider collider;
+            public readonly Rigidbody body;
+            public readonly bool sphere;
+            public readonly Vector3 center;
+            public readonly float radius;
+            public readonly Vector3 half;
+            public readonly Vector3 min;
+            public readonly Vector3 max;
+
+            public Shape(Collider c)
             {
-                float r = SphereRadius(sa) + SphereRadius(sb);
-                return (SphereCenter(sa) - SphereCenter(sb)).sqrMagnitude <= r * r;
+                collider = c;
+                body = c.attachedRigidbody;
+                Transform t = c.transform;
+                Vector3 scale = t.lossyScale;
+                SphereCollider s = c as SphereCollider;
+                if (s != null)
+                {
+                    sphere = true;
+                    center = t.TransformPoint(s.center);
+                    radius = s.radius * Math.Max(Math.Abs(scale.x), Math.Max(Math.Abs(scale.y), Math.Abs(scale.z)));
+                    half = new Vector3(radius, radius, radius);
+                }
+                else
+                {
+                    BoxCollider box = (BoxCollider)c;
+                    center = t.TransformPoint(box.center);
+                    Vector3 h = new Vector3(Math.Abs(box.size.x * scale.x), Math.Abs(box.size.y * scale.y), Math.Abs(box.size.z * scale.z)) * 0.5f;
+                    Quaternion rotation = t.rotation;
+                    Vector3 ax = rotation * Vector3.right;
+                    Vector3 ay = rotation * Vector3.up;
+                    Vector3 az = rotation * Vector3.forward;
+                    half = new Vector3(
+                        Math.Abs(ax.x) * h.x + Math.Abs(ay.x) * h.y + Math.Abs(az.x) * h.z,
+                        Math.Abs(ax.y) * h.x + Math.Abs(ay.y) * h.y + Math.Abs(az.y) * h.z,
+                        Math.Abs(ax.z) * h.x + Math.Abs(ay.z) * h.y + Math.Abs(az.z) * h.z);
+                }
+                min = center - half;
+                max = center + half;
             }
-            if (sa != null)
+
+            public bool Overlaps(Shape other)
             {
-                return SphereBox(sa, (BoxCollider)b);
+                if (sphere && other.sphere)
+                {
+                    float r = radius + other.radius;
+                    return (center - other.center).sqrMagnitude <= r * r;
+                }
+                if (sphere)
+                {
+                    return other.Holds(center, radius);
+                }
+                if (other.sphere)
+                {
+                    return Holds(other.center, other.radius);
+                }
+                return Math.Abs(center.x - other.center.x) <= half.x + other.half.x
+                    && Math.Abs(center.y - other.center.y) <= half.y + other.half.y
+                    && Math.Abs(center.z - other.center.z) <= half.z + other.half.z;
             }
-            if (sb != null)
+
+            // Whether a sphere meets this box.
+            private bool Holds(Vector3 c, float r)
             {
-                return SphereBox(sb, (BoxCollider)a);
+                Vector3 closest = new Vector3(
+                    Mathf.Clamp(c.x, min.x, max.x),
+                    Mathf.Clamp(c.y, min.y, max.y),
+                    Mathf.Clamp(c.z, min.z, max.z));
+                return (closest - c).sqrMagnitude <= r * r;
             }
-            Vector3 ca, ha, cb, hb;
-            Box((BoxCollider)a, out ca, out ha);
-            Box((BoxCollider)b, out cb, out hb);
-            return Math.Abs(ca.x - cb.x) <= ha.x + hb.x
-                && Math.Abs(ca.y - cb.y) <= ha.y + hb.y
-                && Math.Abs(ca.z - cb.z) <= ha.z + hb.z;
-        }
-
-        private static bool SphereBox(SphereCollider s, BoxCollider box)
-        {
-            Vector3 c = SphereCenter(s);
-            float r = SphereRadius(s);
-            Vector3 bc, h;
-            Box(box, out bc, out h);
-            Vector3 closest = new Vector3(
-                Mathf.Clamp(c.x, bc.x - h.x, bc.x + h.x),
-                Mathf.Clamp(c.y, bc.y - h.y, bc.y + h.y),
-                Mathf.Clamp(c.z, bc.z - h.z, bc.z + h.z));
-            return (closest - c).sqrMagnitude <= r * r;
-        }
-
-        private static Vector3 SphereCenter(SphereCollider s)
-        {
-            return s.transform.TransformPoint(s.center);
-        }
-
-        private static float SphereRadius(SphereCollider s)
-        {
-            Vector3 scale = s.transform.lossyScale;
-            return s.radius * Math.Max(Math.Abs(scale.x), Math.Max(Math.Abs(scale.y), Math.Abs(scale.z)));
-        }
-
-        private static void Box(BoxCollider box, out Vector3 center, out Vector3 halfExtents)
-        {
-            Transform t = box.transform;
-            center = t.TransformPoint(box.center);
-            Vector3 scale = t.lossyScale;
-            Vector3 half = new Vector3(Math.Abs(box.size.x * scale.x), Math.Abs(box.size.y * scale.y), Math.Abs(box.size.z * scale.z)) * 0.5f;
-            Quaternion rotation = t.rotation;
-            Vector3 ax = rotation * Vector3.right;
-            Vector3 ay = rotation * Vector3.up;
-            Vector3 az = rotation * Vector3.forward;
-            halfExtents = new Vector3(
-                Math.Abs(ax.x) * half.x + Math.Abs(ay.x) * half.y + Math.Abs(az.x) * half.z,
-                Math.Abs(ax.y) * half.x + Math.Abs(ay.y) * half.y + Math.Abs(az.y) * half.z,
-                Math.Abs(ax.z) * half.x + Math.Abs(ay.z) * half.y + Math.Abs(az.z) * half.z);
         }
     }
 }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public const float FrameLength = 1f / 60f;
+        internal const float FrameLength = 1f / 60f;
 
         internal static double timeExact;
         private static float _timeScale = 1f;
