@@ -212,12 +212,13 @@ public static class BossBuilder
         boss.blizzard = blizzard;
         boss.sfx_Blizzard = SceneKit.Blank<AudioClip>("SFX_Blizzard");
 
-        // The final targets: five weak spots shown one after another.
+        // The final targets: five weak spots shown one after another, in front of the boss (it
+        // faces the dragon, turned 180 degrees) so that bullets aim at them before the parts.
         boss.finalTarget = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
             GameObject target = SceneKit.Make("FinalTarget" + i, go, false);
-            target.transform.localPosition = CommonValue.CommonPosition.GetPoint(i * 2) * 0.5f + new Vector3(0f, 6f, -4f);
+            target.transform.localPosition = CommonValue.CommonPosition.GetPoint(i * 2) * 0.5f + new Vector3(0f, 6f, 12f);
             SceneKit.Sphere(target, 1.5f);
             target.AddComponent<ZoneObject>();
             Boss02FinalTarget finalTarget = target.AddComponent<Boss02FinalTarget>();

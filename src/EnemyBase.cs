@@ -178,6 +178,7 @@ public class EnemyBase : MonoBehaviour
 
         GiveScore(havingScore, currentMultiPlier <= 0.01f ? 0.01f : currentMultiPlier);
         GiveEXP();
+        GamePlayManager.instance.CreateCoinByRandomRate(_transform.position);
         DragonControl.instance.AddSP(havingSP);
         GamePlayManager.instance.addEnemyKillCount();
 
