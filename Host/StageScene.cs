@@ -60,9 +60,9 @@ public static class StageScene
         enemyManager.enemies = StagePrefabs.Enemies(stageIndex, 1);
         enemyManager.enemiesB = StagePrefabs.Enemies(stageIndex, 2);
         enemyManager.enemiesC = StagePrefabs.Enemies(stageIndex, 3);
-        enemyManager.numberOfEnemies = Counts(enemyManager.enemies.Length, 3);
-        enemyManager.numberOfEnemiesB = Counts(enemyManager.enemies.Length, 3);
-        enemyManager.numberOfEnemiesC = Counts(enemyManager.enemies.Length, 3);
+        enemyManager.numberOfEnemies = Counts(enemyManager.enemies.Length, 6);
+        enemyManager.numberOfEnemiesB = Counts(enemyManager.enemies.Length, 6);
+        enemyManager.numberOfEnemiesC = Counts(enemyManager.enemies.Length, 6);
 
         ObjectPool objectPool = SceneKit.Make("ObjectPool", managers).AddComponent<ObjectPool>();
         objectPool.gem01 = StagePrefabs.Gem("Gem01", 1);

@@ -1,0 +1,342 @@
+// The stage's jobs, played through the host's Stage01 scene.
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using Xunit;
+
+public class StageTests
+{
+    // Stage 1 with the intro already seen: play begins at once.
+    static GamePlayManager Playing(System.Action prefs = null)
+    {
+        Play.Load("Stage01", () =>
+        {
+            ObscuredPrefs.SetBool("HaveSeenStartScene", true);
+            if (prefs != null)
+                prefs();
+        });
+        return GamePlayManager.instance;
+    }
+
+    static Transform Dragon
+    {
+        get { return DragonControl.instance.transform; }
+    }
+
+    static int Active<T>() where T : Component
+    {
+        return Object.FindObjectsOfType<T>().Length;
+    }
+
+    [Fact]
+    public void TheIntroCutscenePlaysThenPlayBegins()
+    {
+        Play.Load("Stage01");
+        Assert.Equal(CommonValue.GameState.Scene, GamePlayManager.instance.state);
+        Assert.True(Play.Shown("Button_Skip"));
+        Assert.False(Play.Shown("Text_Score"));
+
+        Play.Do("wait 6");
+
+        Assert.Equal(CommonValue.GameState.Play, GamePlayManager.instance.state);
+        Assert.Equal(DragonControl.DragonState.Normal, DragonControl.instance.State);
+        Assert.True(Play.Shown("Text_Score"));
+        Assert.True(ObscuredPrefs.GetBool("HaveSeenStartScene"));
+    }
+
+    [Fact]
+    public void TheIntroCanBeSkipped()
+    {
+        Play.Load("Stage01");
+
+        Play.Do("wait 0.5", "click Button_Skip", "wait 0.5");
+
+        Assert.Equal(CommonValue.GameState.Play, GamePlayManager.instance.state);
+        Assert.False(Play.Shown("Button_Skip"));
+    }
+
+    [Fact]
+    public void TapsMoveTheDragonBetweenLanes()
+    {
+        Playing();
+
+        Play.Do("tap 1000 360", "wait 1.5");
+        Assert.Equal(6f, Dragon.position.x);
+        Play.Do("tap 1000 360", "wait 1.5");
+        Assert.Equal(6f, Dragon.position.x);
+        Play.Do("tap 200 360", "wait 1.5", "tap 200 360", "wait 1.5");
+        Assert.Equal(-6f, Dragon.position.x);
+    }
+
+    [Fact]
+    public void ASwipeUpJumpsAndASlideBlocksJumpingUntilItEnds()
+    {
+        Playing();
+
+        Play.Do("swipe 640 200 640 600", "wait 0.2");
+        Assert.True(Dragon.position.y > 1f);
+        Play.Do("wait 2");
+        Assert.Equal(0f, Dragon.position.y);
+
+        Play.Do("scroll -1", "swipe 640 200 640 600", "wait 0.2");
+        Assert.Equal(0f, Dragon.position.y);
+        Play.Do("wait 2", "scroll 1", "wait 0.2");
+        Assert.True(Dragon.position.y > 1f);
+    }
+
+    [Fact]
+    public void TheWorldScrollsAndNewPatternsKeepComing()
+    {
+        Playing();
+        Transform pattern = GamePlayManager.instance.firstPattern.transform;
+        float z = pattern.position.z;
+
+        Play.Do("wait 2");
+        Assert.Equal(z - 150f, pattern.position.z, 0);
+
+        Play.Do("wait 8");
+        Assert.False(pattern.gameObject.activeSelf);
+        Assert.True(StageManager.instance.GetCurrentIndex() >= 2);
+    }
+
+    [Fact]
+    public void TheDragonFiresBulletsAndSubMissiles()
+    {
+        Playing(() => ObscuredPrefs.SetInt("Dragon01SUBATTLevel", 1));
+
+        Play.Do("wait 0.5");
+        Assert.True(CountBullets(false) > 2);
+        Assert.Equal(0, CountBullets(true));
+
+        Play.Do("wait 3.5");
+        Assert.True(CountBullets(true) >= 1);
+    }
+
+    static int CountBullets(bool sub)
+    {
+        int count = 0;
+        foreach (Bullet bullet in Object.FindObjectsOfType<Bullet>())
+        {
+            if (bullet.isSubBullet == sub)
+                count++;
+        }
+        return count;
+    }
+
+    [Fact]
+    public void EnemyWavesComeAndKillsGiveScoreExpSpAndGems()
+    {
+        GamePlayManager game = Playing();
+        DragonControl.instance.currentSP = 0f;
+
+        Play.Do("wait 1.5");
+        Assert.True(Active<EnemyBase>() > 1);
+        Play.Do("wait 6");
+
+        Assert.True(game.score > 0f);
+        Assert.NotEqual("0", Play.Text("Text_Score"));
+        Assert.True(game.GetMeEXP() > 0f);
+        Assert.True(DragonControl.instance.currentSP > 0f);
+        Assert.True(Active<Gem>() + game.GetGemEarned() > 0);
+    }
+
+    [Fact]
+    public void PassingAnObstacleGivesDragonExp()
+    {
+        GamePlayManager game = Playing();
+        Assert.Equal(0f, game.GetDragonEXP());
+
+        Play.Do("wait 4");
+
+        Assert.True(game.GetDragonEXP() > 0f);
+    }
+
+    [Fact]
+    public void CrashingIntoARockCostsALifeOrEndsTheGame()
+    {
+        GamePlayManager game = Playing(() => ObscuredPrefs.SetInt("Dragon01DEFLevel", 2));
+        Assert.Equal(1, (int)DragonControl.instance.currentLife);
+
+        DragonControl.instance.Die_Crash();
+        Play.Do("wait 3");
+        Assert.Equal(0, (int)DragonControl.instance.currentLife);
+        Assert.Equal(DragonControl.DragonState.Normal, DragonControl.instance.State);
+
+        DragonControl.instance.Die_Crash();
+        Play.Do("wait 3");
+        Assert.Equal(CommonValue.GameState.GameOver, game.state);
+        Assert.Equal("GAME OVER", Play.Text("Text_GameOver"));
+    }
+
+    [Fact]
+    public void AFrozenDragonIsFreedBySevenTaps()
+    {
+        Playing(() => ObscuredPrefs.SetInt("Dragon01DEFLevel", 2));
+
+        DragonControl.instance.Freeze();
+        Assert.Equal(DragonControl.DragonState.Fronzen, DragonControl.instance.State);
+        Assert.True(Play.Shown("Text_TabNotice"));
+        for (int i = 0; i < 7; i++)
+            Play.Do("tap 640 360");
+
+        Assert.Equal(DragonControl.DragonState.Normal, DragonControl.instance.State);
+        Assert.False(Play.Shown("Text_TabNotice"));
+        Assert.Equal(1, ObscuredPrefs.GetInt("TotalBreakingIceCount"));
+    }
+
+    [Fact]
+    public void MeAttacksAnEnemyInTheMeleeZone()
+    {
+        GamePlayManager game = Playing();
+        DragonControl.instance.GetComponent<DragonShot>().StopAllCoroutines();
+        Play.Do("wait 1.5");
+        EnemyBase enemy = System.Array.Find(Object.FindObjectsOfType<EnemyBase>(), e => !(e is BossBase));
+        enemy.transform.position = MeControl.instance.transform.position + new Vector3(0f, 0f, 1f);
+
+        Play.Do("wait 0.1");
+
+        Assert.False(enemy.gameObject.activeSelf);
+        Assert.Equal(enemy.havingEXP * 1.2f, game.GetMeEXP(), 3);
+    }
+
+    [Fact]
+    public void MeBlownOffFallsBackOntoTheDragonAndIsCaught()
+    {
+        Playing();
+
+        MeControl.instance.Damage(0f, CommonValue.Attribute.Wind2);
+        Assert.Equal(MeControl.MeState.Flying, MeControl.instance.State);
+        Play.Do("wait 3");
+
+        Assert.Equal(MeControl.MeState.Normal, MeControl.instance.State);
+        Assert.Equal(1, ObscuredPrefs.GetInt("TotalCatchCount"));
+    }
+
+    [Fact]
+    public void TheThunderSkillBoostsAndStrikesEnemies()
+    {
+        GamePlayManager game = Playing();
+        Play.Do("wait 1.5");
+        DragonControl.instance.currentSP = 100f;
+        int enemies = Active<EnemyBase>();
+
+        string log = Play.Do("click Button_Skill", "wait 0.5");
+
+        Assert.True(DragonControl.instance.speed_forward > DragonControl.instance.speed_normal);
+        Assert.True(DragonControl.instance.currentSP < 100f);
+        Assert.Contains("strike", log.ToLower());
+        Assert.True(Active<EnemyBase>() < enemies);
+    }
+
+    [Fact]
+    public void TheDragonSkillSpendsSpOnMissiles()
+    {
+        Playing();
+        DragonControl.instance.currentSP = 50f;
+
+        Play.Do("click Button_DragonSkill", "wait 0.5");
+
+        Assert.Equal(30f, DragonControl.instance.currentSP, 3);
+        Assert.True(CountBullets(true) >= 2);
+    }
+
+    [Fact]
+    public void DamageTurnsOnItsEffects()
+    {
+        GamePlayManager game = Playing();
+        Vector3 camera = EffectTween.instance.transform.position;
+
+        DragonControl.instance.Damage(1f, CommonValue.Attribute.Ink);
+        Assert.True(Play.Shown("Image_InkFilter"));
+        Assert.True(Play.Shown("Image_DamageFilter"));
+        Assert.Equal(1f, game.currentMultiPlier);
+        Play.Do("wait 0.1");
+        Assert.NotEqual(camera, EffectTween.instance.transform.position);
+        Play.Do("swipe 200 360 700 360");
+        Assert.False(Play.Shown("Image_InkFilter"));
+
+        DragonControl.instance.Damage(0.5f, CommonValue.Attribute.Ice);
+        Assert.Equal(DragonControl.DragonState.Fronzen, DragonControl.instance.State);
+
+        EnemyBase enemy = Object.FindObjectsOfType<EnemyBase>()[0];
+        enemy.AddBehind();
+        Assert.Equal(75f, GameObject.Find("Main Camera").GetComponent<CameraMove>().defaultPerspective);
+        enemy.RemoveBehind();
+        Assert.Equal(60f, GameObject.Find("Main Camera").GetComponent<CameraMove>().defaultPerspective);
+    }
+
+    [Fact]
+    public void PauseStopsTimeUntilResumed()
+    {
+        Playing();
+
+        Play.Do("click Button_Pause");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("PAUSE", Play.Text("Text_Pause"));
+        float z = Dragon.position.z;
+        float score = GamePlayManager.instance.score;
+        Play.Do("wait 2");
+        Assert.Equal(score, GamePlayManager.instance.score);
+
+        Play.Do("click Button_Resume");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Play.Shown("Text_Pause"));
+    }
+
+    [Fact]
+    public void GameOverThenContinueWithGemsOrAnAdThenExitSavesTheRun()
+    {
+        GamePlayManager game = Playing(() => ObscuredPrefs.SetInt("Gem", 150));
+
+        DragonControl.instance.Damage(100f);
+        Play.Do("wait 2");
+        Assert.Equal("100", Play.Text("Text_ContinueGem"));
+        Play.Do("click Button_ContinueGem", "wait 0.5");
+        Assert.Equal(CommonValue.GameState.Play, game.state);
+        Assert.Equal(50, ObscuredPrefs.GetInt("Gem"));
+        Assert.Equal(DragonControl.instance.maxHP, DragonControl.instance.currentHP);
+
+        DragonControl.instance.Damage(100f);
+        Play.Do("wait 2");
+        Assert.Equal("200", Play.Text("Text_ContinueGem"));
+        Play.Do("click Button_ContinueAd", "wait 0.5");
+        Assert.Equal(CommonValue.GameState.Play, game.state);
+        Assert.Equal(2, game.GetContinueCount());
+
+        game.addGem(7);
+        DragonControl.instance.Damage(100f);
+        Play.Do("wait 2", "click Button_Exit", "wait 0.1");
+        Assert.Equal("Title", Engine.CurrentScene);
+        Assert.Equal(57, ObscuredPrefs.GetInt("Gem"));
+        Assert.Equal(1, ObscuredPrefs.GetInt("TotalGamePlay"));
+        Assert.Equal("57", Play.Text("Text_Gem"));
+    }
+
+    [Fact]
+    public void PassingAPatternFillsTheDistanceBarAndAddsMileage()
+    {
+        Playing();
+
+        Play.Do("wait 8");
+
+        Assert.True(ObscuredPrefs.GetInt("Mileage") >= 1);
+        Assert.True(GameObject.Find("Image_DistanceGauge").GetComponent<UnityEngine.UI.Image>().fillAmount > 0f);
+    }
+
+    [Fact]
+    public void FromTheStartScreenThroughARunBackToTheLobby()
+    {
+        Play.Load("Start");
+
+        Play.Do("tap 640 360", "wait 0.5", "click Button_GameStart", "wait 1");
+        Assert.Equal("Stage01", Engine.CurrentScene);
+        Play.Do("wait 12");
+        Assert.Equal(CommonValue.GameState.Play, GamePlayManager.instance.state);
+
+        DragonControl.instance.Damage(100f);
+        Play.Do("wait 2", "click Button_Exit", "wait 0.5");
+
+        Assert.Equal("Title", Engine.CurrentScene);
+        Assert.Equal(1, ObscuredPrefs.GetInt("TotalGamePlay"));
+        Assert.NotEqual("0 / 300", Play.Text("Text_MeEXP"));
+    }
+}
