@@ -31,6 +31,18 @@ public static class Play
         Engine.Step();
     }
 
+    // Stage 1 with its intro already seen: play begins at once.
+    public static GamePlayManager Stage(Action prefs = null)
+    {
+        Load("Stage01", () =>
+        {
+            ObscuredPrefs.SetBool("HaveSeenStartScene", true);
+            if (prefs != null)
+                prefs();
+        });
+        return GamePlayManager.instance;
+    }
+
     // Runs typed commands; returns what they and the game printed.
     public static string Do(params string[] commands)
     {

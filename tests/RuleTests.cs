@@ -5,17 +5,6 @@ using Xunit;
 
 public class RuleTests
 {
-    static GamePlayManager Stage(System.Action prefs = null)
-    {
-        Play.Load("Stage01", () =>
-        {
-            ObscuredPrefs.SetBool("HaveSeenStartScene", true);
-            if (prefs != null)
-                prefs();
-        });
-        return GamePlayManager.instance;
-    }
-
     static string AchKey(CommonValue.AchIndex index)
     {
         return string.Format("Ach{0:000}", (int)index);
@@ -24,7 +13,7 @@ public class RuleTests
     [Fact]
     public void SavingSharesExpBetweenTheDragonAndMe()
     {
-        GamePlayManager game = Stage(() => ObscuredPrefs.SetInt("Dragon01EXPLevel", 2));
+        GamePlayManager game = Play.Stage(() => ObscuredPrefs.SetInt("Dragon01EXPLevel", 2));
         game.addEXP(50, false);
         game.addEXP(10, true);
         game.passObstacle();
@@ -40,7 +29,7 @@ public class RuleTests
     [Fact]
     public void AtMaxLevelTheStoredExpIsKept()
     {
-        GamePlayManager game = Stage(() =>
+        GamePlayManager game = Play.Stage(() =>
         {
             ObscuredPrefs.SetInt("Dragon01DEFLevel", 5);
             ObscuredPrefs.SetInt("Dragon01EXP", 7);
@@ -56,7 +45,7 @@ public class RuleTests
     [Fact]
     public void BoostsAddAFifthOnceAndAreUsedUp()
     {
-        GamePlayManager game = Stage(() =>
+        GamePlayManager game = Play.Stage(() =>
         {
             ObscuredPrefs.SetBool("Boost_Gem", true);
             ObscuredPrefs.SetBool("Boost_MeEXP", true);
@@ -75,7 +64,7 @@ public class RuleTests
     [Fact]
     public void ARunGivesAtMostOneLevelUpAndKeepsTheRest()
     {
-        GamePlayManager game = Stage();
+        GamePlayManager game = Play.Stage();
         game.addEXP(3000, false);
 
         game.SavePreferences();
@@ -90,7 +79,7 @@ public class RuleTests
     [Fact]
     public void OnlyABetterScoreIsKeptAndCountersArePerStage()
     {
-        GamePlayManager game = Stage(() => ObscuredPrefs.SetFloat("Stage01BestScore", 500f));
+        GamePlayManager game = Play.Stage(() => ObscuredPrefs.SetFloat("Stage01BestScore", 500f));
         game.score = 400f;
         game.addBossMeetCount();
         game.addBossKillCount();
@@ -111,7 +100,7 @@ public class RuleTests
     [Fact]
     public void ContinuePricesGrowAndTheContinueLimitHolds()
     {
-        GamePlayManager game = Stage(() => ObscuredPrefs.SetInt("Gem", 1000));
+        GamePlayManager game = Play.Stage(() => ObscuredPrefs.SetInt("Gem", 1000));
 
         for (int i = 0; i < 3; i++)
         {
@@ -132,7 +121,7 @@ public class RuleTests
     [Fact]
     public void AShortPurseCannotContinue()
     {
-        GamePlayManager game = Stage(() => ObscuredPrefs.SetInt("Gem", 60));
+        GamePlayManager game = Play.Stage(() => ObscuredPrefs.SetInt("Gem", 60));
         game.addGem(30);
         game.GameOver();
 
@@ -157,7 +146,7 @@ public class RuleTests
     [Fact]
     public void CoinRateBandsChooseTheGem()
     {
-        GamePlayManager game = Stage();
+        GamePlayManager game = Play.Stage();
         game.bronzeCoinRate = 0f;
         game.silverCoinRate = 0f;
         game.goldCoinRate = 100f;
@@ -174,7 +163,7 @@ public class RuleTests
     [Fact]
     public void TheScoreMultiplierHasAFloorOfOne()
     {
-        GamePlayManager game = Stage();
+        GamePlayManager game = Play.Stage();
         game.addMultiPlier(0.5f);
         game.addScore(10f);
         Assert.Equal(15f, game.score);
@@ -186,7 +175,7 @@ public class RuleTests
     [Fact]
     public void MileageWrapsAndRaisesTheRewardEvent()
     {
-        GamePlayManager game = Stage(() => ObscuredPrefs.SetInt("Mileage", 99));
+        GamePlayManager game = Play.Stage(() => ObscuredPrefs.SetInt("Mileage", 99));
 
         game.addMileage();
 
@@ -197,7 +186,7 @@ public class RuleTests
     [Fact]
     public void AchievementsReportProgressAndCompleteAtTheirTarget()
     {
-        Stage();
+        Play.Stage();
         string id = CommonValue.AchTable.achIDs[(int)CommonValue.AchIndex.Kill_500Enemy];
 
         AchievementManager.instance.CheckAch(CommonValue.AchIndex.Kill_500Enemy, 250);
@@ -214,7 +203,7 @@ public class RuleTests
     [Fact]
     public void AFailedSignInTurnsAchievementsOff()
     {
-        Stage(() => ObscuredPrefs.SetBool("IgnoreAch", true));
+        Play.Stage(() => ObscuredPrefs.SetBool("IgnoreAch", true));
 
         AchievementManager.instance.CheckAch(CommonValue.AchIndex.Kill_500Enemy, 500);
 
@@ -246,7 +235,7 @@ public class RuleTests
     [Fact]
     public void TimeAttackPenaltiesAddToTheClockAndOnlyABetterTimeIsKept()
     {
-        GamePlayManager game = Stage(() =>
+        GamePlayManager game = Play.Stage(() =>
         {
             ObscuredPrefs.SetBool("BossTimeAttack", true);
             ObscuredPrefs.SetFloat("Stage01BestTime", 50f);

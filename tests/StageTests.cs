@@ -5,18 +5,6 @@ using Xunit;
 
 public class StageTests
 {
-    // Stage 1 with the intro already seen: play begins at once.
-    static GamePlayManager Playing(System.Action prefs = null)
-    {
-        Play.Load("Stage01", () =>
-        {
-            ObscuredPrefs.SetBool("HaveSeenStartScene", true);
-            if (prefs != null)
-                prefs();
-        });
-        return GamePlayManager.instance;
-    }
-
     static Transform Dragon
     {
         get { return DragonControl.instance.transform; }
@@ -57,7 +45,7 @@ public class StageTests
     [Fact]
     public void TapsMoveTheDragonBetweenLanes()
     {
-        Playing();
+        Play.Stage();
 
         Play.Do("tap 1000 360", "wait 1.5");
         Assert.Equal(6f, Dragon.position.x);
@@ -70,7 +58,7 @@ public class StageTests
     [Fact]
     public void ASwipeUpJumpsAndASlideBlocksJumpingUntilItEnds()
     {
-        Playing();
+        Play.Stage();
 
         Play.Do("swipe 640 200 640 600", "wait 0.2");
         Assert.True(Dragon.position.y > 1f);
@@ -86,7 +74,7 @@ public class StageTests
     [Fact]
     public void TheWorldScrollsAndNewPatternsKeepComing()
     {
-        Playing();
+        Play.Stage();
         Transform pattern = GamePlayManager.instance.firstPattern.transform;
         float z = pattern.position.z;
 
@@ -101,7 +89,7 @@ public class StageTests
     [Fact]
     public void TheDragonFiresBulletsAndSubMissiles()
     {
-        Playing(() => ObscuredPrefs.SetInt("Dragon01SUBATTLevel", 1));
+        Play.Stage(() => ObscuredPrefs.SetInt("Dragon01SUBATTLevel", 1));
 
         Play.Do("wait 0.5");
         Assert.True(CountBullets(false) > 2);
@@ -125,7 +113,7 @@ public class StageTests
     [Fact]
     public void EnemyWavesComeAndKillsGiveScoreExpSpAndGems()
     {
-        GamePlayManager game = Playing();
+        GamePlayManager game = Play.Stage();
         DragonControl.instance.currentSP = 0f;
 
         Play.Do("wait 1.5");
@@ -142,7 +130,7 @@ public class StageTests
     [Fact]
     public void PassingAnObstacleGivesDragonExp()
     {
-        GamePlayManager game = Playing();
+        GamePlayManager game = Play.Stage();
         Assert.Equal(0f, game.GetDragonEXP());
 
         Play.Do("wait 4");
@@ -153,7 +141,7 @@ public class StageTests
     [Fact]
     public void CrashingIntoARockCostsALifeOrEndsTheGame()
     {
-        GamePlayManager game = Playing(() => ObscuredPrefs.SetInt("Dragon01DEFLevel", 2));
+        GamePlayManager game = Play.Stage(() => ObscuredPrefs.SetInt("Dragon01DEFLevel", 2));
         Assert.Equal(1, (int)DragonControl.instance.currentLife);
 
         DragonControl.instance.Die_Crash();
@@ -170,7 +158,7 @@ public class StageTests
     [Fact]
     public void AFrozenDragonIsFreedBySevenTaps()
     {
-        Playing(() => ObscuredPrefs.SetInt("Dragon01DEFLevel", 2));
+        Play.Stage(() => ObscuredPrefs.SetInt("Dragon01DEFLevel", 2));
 
         DragonControl.instance.Freeze();
         Assert.Equal(DragonControl.DragonState.Fronzen, DragonControl.instance.State);
@@ -186,7 +174,7 @@ public class StageTests
     [Fact]
     public void MeAttacksAnEnemyInTheMeleeZone()
     {
-        GamePlayManager game = Playing();
+        GamePlayManager game = Play.Stage();
         DragonControl.instance.GetComponent<DragonShot>().StopAllCoroutines();
         Play.Do("wait 1.5");
         EnemyBase enemy = System.Array.Find(Object.FindObjectsOfType<EnemyBase>(), e => !(e is BossBase));
@@ -201,7 +189,7 @@ public class StageTests
     [Fact]
     public void MeBlownOffFallsBackOntoTheDragonAndIsCaught()
     {
-        Playing();
+        Play.Stage();
 
         MeControl.instance.Damage(0f, CommonValue.Attribute.Wind2);
         Assert.Equal(MeControl.MeState.Flying, MeControl.instance.State);
@@ -214,7 +202,7 @@ public class StageTests
     [Fact]
     public void TheThunderSkillBoostsAndStrikesEnemies()
     {
-        GamePlayManager game = Playing();
+        GamePlayManager game = Play.Stage();
         Play.Do("wait 1.5");
         DragonControl.instance.currentSP = 100f;
         int enemies = Active<EnemyBase>();
@@ -230,7 +218,7 @@ public class StageTests
     [Fact]
     public void TheDragonSkillSpendsSpOnMissiles()
     {
-        Playing();
+        Play.Stage();
         DragonControl.instance.currentSP = 50f;
 
         Play.Do("click Button_DragonSkill", "wait 0.5");
@@ -242,7 +230,7 @@ public class StageTests
     [Fact]
     public void DamageTurnsOnItsEffects()
     {
-        GamePlayManager game = Playing();
+        GamePlayManager game = Play.Stage();
         Vector3 camera = EffectTween.instance.transform.position;
 
         DragonControl.instance.Damage(1f, CommonValue.Attribute.Ink);
@@ -267,7 +255,7 @@ public class StageTests
     [Fact]
     public void PauseStopsTimeUntilResumed()
     {
-        Playing();
+        Play.Stage();
 
         Play.Do("click Button_Pause");
         Assert.Equal(0f, Time.timeScale);
@@ -285,7 +273,7 @@ public class StageTests
     [Fact]
     public void GameOverThenContinueWithGemsOrAnAdThenExitSavesTheRun()
     {
-        GamePlayManager game = Playing(() => ObscuredPrefs.SetInt("Gem", 150));
+        GamePlayManager game = Play.Stage(() => ObscuredPrefs.SetInt("Gem", 150));
 
         DragonControl.instance.Damage(100f);
         Play.Do("wait 2");
@@ -314,7 +302,7 @@ public class StageTests
     [Fact]
     public void PassingAPatternFillsTheDistanceBarAndAddsMileage()
     {
-        Playing();
+        Play.Stage();
 
         Play.Do("wait 8");
 
