@@ -255,7 +255,9 @@ public class MeControl : MonoBehaviour
         DoMeleeAttack(attackDirection);
 
         EnemyBase targetEnemy = targetObject.GetComponentInParent<EnemyBase>();
-        if (targetEnemy != null)
+        if (targetObject.GetComponent<BossPartsCollider>() != null)
+            targetObject.GetComponent<BossPartsCollider>().Damage(meleeDamage);
+        else if (targetEnemy != null)
             targetEnemy.Damage(meleeDamage, true);
     }
 

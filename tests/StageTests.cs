@@ -187,6 +187,20 @@ public class StageTests
     }
 
     [Fact]
+    public void MeleeOnABossPartKeepsToTheBossRules()
+    {
+        Play.Stage();
+        BossBase boss = Object.FindObjectOfType<BossBase>();
+        Transform part = boss.GetComponentInChildren<BossPartsCollider>().transform;
+        boss.transform.position += MeControl.instance.transform.position + new Vector3(0f, 0f, 1f) - part.position;
+
+        Play.Do("wait 0.1");
+
+        Assert.Equal(1f, boss.GetHPRate());
+        Assert.True(boss.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void MeBlownOffFallsBackOntoTheDragonAndIsCaught()
     {
         Play.Stage();
