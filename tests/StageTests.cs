@@ -156,6 +156,46 @@ public class StageTests
     }
 
     [Fact]
+    public void BoughtItemsAreUsedInTheNextRunAndTheShieldTakesACrash()
+    {
+        Play.Stage(() =>
+        {
+            for (int i = 1; i <= 4; i++)
+                ObscuredPrefs.SetInt("Item0" + i, 1);
+        });
+        for (int i = 1; i <= 4; i++)
+            Assert.Equal(0, ObscuredPrefs.GetInt("Item0" + i));
+        Assert.Equal(DragonControl.instance.maxHP * 0.5f, (float)DragonControl.instance.currentBonusHP);
+        Assert.Equal(CommonValue.BalanceTable.me01MeleeAttackDamage[1] + 1f, MeControl.instance.meleeDamage);
+        Assert.True(DragonControl.instance.IsItemShiledOn());
+
+        DragonControl.instance.Die_Crash();
+        Play.Do("wait 3");
+
+        Assert.False(DragonControl.instance.IsItemShiledOn());
+        Assert.Equal(CommonValue.GameState.Play, GamePlayManager.instance.state);
+    }
+
+    [Fact]
+    public void ShootingANestDownCountsForItsAchievement()
+    {
+        Play.Stage();
+        DestructableTarget nest = null;
+        for (int i = 0; i < 60 && nest == null; i++)
+        {
+            Play.Do("wait 0.5");
+            nest = Object.FindObjectOfType<DestructableTarget>();
+        }
+        nest.transform.SetParent(null);
+        nest.transform.position = DragonControl.instance.transform.position + new Vector3(0f, 0f, 30f);
+
+        Play.Do("wait 1");
+
+        Assert.True(nest == null);
+        Assert.Equal(1, ObscuredPrefs.GetInt("TotalDestroyNestCount"));
+    }
+
+    [Fact]
     public void AFrozenDragonIsFreedBySevenTaps()
     {
         Play.Stage(() => ObscuredPrefs.SetInt("Dragon01DEFLevel", 2));
