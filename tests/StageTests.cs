@@ -128,6 +128,22 @@ public class StageTests
     }
 
     [Fact]
+    public void EnemiesShootAndTheirAttacksHurtTheDragon()
+    {
+        Play.Stage(() => ObscuredPrefs.SetInt("Me01DEFLevel", 5));
+        bool shot = false;
+        for (int i = 0; i < 60 && !shot; i++)
+        {
+            Play.Do("wait 0.5");
+            shot = Active<EnemyBullet>() > 0;
+        }
+        Play.Do("wait 10");
+
+        Assert.True(shot);
+        Assert.True(DragonControl.instance.currentHP < DragonControl.instance.maxHP);
+    }
+
+    [Fact]
     public void PassingAnObstacleGivesDragonExp()
     {
         GamePlayManager game = Play.Stage();
