@@ -281,15 +281,7 @@ namespace UnityEngine
             }
             else
             {
-                if (c.live)
-                {
-                    c.live = false;
-                    c.EngineDisable();
-                }
-                if (c is MonoBehaviour)
-                {
-                    Coroutines.StopAllOf((MonoBehaviour)c);
-                }
+                Disable(c);
             }
         }
 
