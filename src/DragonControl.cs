@@ -97,7 +97,7 @@ public class DragonControl : MonoBehaviour {
 
 	void InitStatus(){
 		this.maxHP = CommonValue.BalanceTable.me01MaxHP [ObscuredPrefs.GetInt ("Me01DEFLevel", 1) ];
-		this.maxSP = CommonValue.BalanceTable.me01MaxSP [ObscuredPrefs.GetInt ("Me01SPLevel", 1) ];
+		this.maxSP = CommonValue.BalanceTable.me01MaxSP [ObscuredPrefs.GetInt ("Me01SPLevel", 0) ];
 		this.maxLife = CommonValue.BalanceTable.dragon01MaxLife [ObscuredPrefs.GetInt ("Dragon01DEFLevel", 1) ];
 		this.defensivePower = CommonValue.BalanceTable.me01AP [ObscuredPrefs.GetInt ("Me01APLevel", 0) ];
 		this.speed_forward = this.speed_normal;

@@ -38,6 +38,7 @@ public class MusicManager : MonoBehaviour
 	public void SetVolume(float vValue)
 	{
 		currentVolume = vValue;
+		ObscuredPrefs.SetFloat("Volume_BGM", currentVolume);
 		_as.volume = currentVolume;
 	}
 

@@ -51,6 +51,7 @@ public class SoundManager : MonoBehaviour {
 
 	public void SetVolume(float vValue){
 		currentVolume = vValue;
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetFloat ("Volume_SFX", currentVolume);
 
 		_as.volume = currentVolume;
 	}

@@ -193,11 +193,11 @@ public class UIManager_Lobby : MonoBehaviour {
             switch (currentStageIndex)
             {
                 case 1:
-                    text_BestScore.text = "" + (int)ObscuredPrefs.GetFloat("Stage01BestTime", 9999.99f) + "." + (int)(ObscuredPrefs.GetFloat("Stage01BestTime", 9999.99f) * 100 % 100f);
+                    text_BestScore.text = "" + (int)ObscuredPrefs.GetFloat("Stage01BestTime", 9999.99f) + "." + ((int)(ObscuredPrefs.GetFloat("Stage01BestTime", 9999.99f) * 100 % 100f)).ToString("00");
                     break;
 
                 case 2:
-                    text_BestScore.text = "" + (int)ObscuredPrefs.GetFloat("Stage02BestTime", 9999.99f) + "." + (int)(ObscuredPrefs.GetFloat("Stage02BestTime", 9999.99f) * 100 % 100f);
+                    text_BestScore.text = "" + (int)ObscuredPrefs.GetFloat("Stage02BestTime", 9999.99f) + "." + ((int)(ObscuredPrefs.GetFloat("Stage02BestTime", 9999.99f) * 100 % 100f)).ToString("00");
                     break;
 
                 case 3:
@@ -418,7 +418,8 @@ public class UIManager_Lobby : MonoBehaviour {
                 break;
 
             case 2:
-                StartCoroutine(DisplayLoadingScreen("Stage02"));
+                if (ObscuredPrefs.GetBool("Unlock_Stage02", false))
+                    StartCoroutine(DisplayLoadingScreen("Stage02"));
 				break;
         }
 
@@ -591,6 +592,7 @@ public class UIManager_Lobby : MonoBehaviour {
         popupItemShop.SetActive(isShow);
 
         UIManager_ItemShop.instance.Refresh();
+        RefreshStatus();
     }
 
     public void OnClick_StageUp()
@@ -754,6 +756,7 @@ public class UIManager_Lobby : MonoBehaviour {
         if (dragon01EXP >= CommonValue.BalanceTable.needDragonEXP[ObscuredPrefs.GetInt("Dragon01DEFLevel", 1)])
         {
             dragon01EXP -= CommonValue.BalanceTable.needDragonEXP[ObscuredPrefs.GetInt("Dragon01DEFLevel", 1)];
+            ObscuredPrefs.SetInt("Dragon01EXP", dragon01EXP);
 
             int DefenceLevel = ObscuredPrefs.GetInt("Dragon01DEFLevel", 1);
             DefenceLevel++;
@@ -768,6 +771,7 @@ public class UIManager_Lobby : MonoBehaviour {
         if (me01EXP >= CommonValue.BalanceTable.needMeEXP[ObscuredPrefs.GetInt("Me01DEFLevel", 1)])
         {
             me01EXP -= CommonValue.BalanceTable.needMeEXP[ObscuredPrefs.GetInt("Me01DEFLevel", 1)];
+            ObscuredPrefs.SetInt("Me01EXP", me01EXP);
 
             int DefenceLevel = ObscuredPrefs.GetInt("Me01DEFLevel", 1);
             DefenceLevel++;

@@ -104,6 +104,8 @@ public class LobbyTests
         Assert.Equal(1, ObscuredPrefs.GetInt("Item01"));
         Assert.Equal("20", Play.Text("Text_ShopGem"));
         Assert.True(Play.Shown("Icon_Item01Owned"));
+        Play.Do("click Button_ItemShop");
+        Assert.Equal("20", Play.Text("Text_Gem"));
 
         Play.Do("click Button_Item02", "click Button_Buy");
         Assert.Equal(0, ObscuredPrefs.GetInt("Item02"));
@@ -152,7 +154,11 @@ public class LobbyTests
     [Fact]
     public void StageSelectAndTheTimeAttackToggle()
     {
-        Play.Load("Title", () => ObscuredPrefs.SetBool("Unlock_Stage02_TimeAttack", true));
+        Play.Load("Title", () =>
+        {
+            ObscuredPrefs.SetBool("Unlock_Stage02_TimeAttack", true);
+            ObscuredPrefs.SetFloat("Stage02BestTime", 65.05f);
+        });
 
         Play.Do("click Button_Stage01");
         Assert.False(Play.Shown("Text_BossTimeAttack"));
@@ -161,6 +167,7 @@ public class LobbyTests
         Play.Do("click Button_Stage02");
         Assert.Equal("BOSS TIME ATTACK", Play.Text("Text_BossTimeAttack"));
         Assert.Equal("BEST TIME", Play.Text("Text_BestScore_Name"));
+        Assert.Equal("65.05", Play.Text("Text_BestScore"));
         Play.Do("click Button_StageUp");
         Assert.False(Play.Shown("Text_BossTimeAttack"));
         Assert.Equal(1, UIManager_Lobby.instance.GetStageIndex());
@@ -187,7 +194,9 @@ public class LobbyTests
     {
         Play.Load("Title", () => ObscuredPrefs.SetBool("HaveSeenStartScene", true));
 
-        Play.Do("click Button_GameStart");
+        Play.Do("click Button_StageDown", "click Button_GameStart", "wait 1");
+        Assert.Equal("Title", Engine.CurrentScene);
+        Play.Do("click Button_StageUp", "click Button_GameStart");
         Assert.StartsWith("NOW LOADING", Play.Text("Text_LoadingProgress"));
         Play.Do("wait 1");
 
@@ -212,9 +221,10 @@ public class LobbyTests
     {
         Play.Load("Title");
 
-        Play.Do("click Button_Debug_GemUp", "click Button_Debug_DragonEXP", "click Button_Debug_UnlockStage02", "click Button_Debug_UnlockTimeAttack01");
+        Play.Do("click Button_Debug_GemUp", "click Button_Debug_DragonEXP", "click Button_Debug_MeEXP", "click Button_Debug_UnlockStage02", "click Button_Debug_UnlockTimeAttack01");
         Assert.Equal("2000", Play.Text("Text_Gem"));
         Assert.Equal(2, ObscuredPrefs.GetInt("Dragon01DEFLevel"));
+        Assert.Equal("400 / 500", Play.Text("Text_DragonEXP"));
         Assert.True(ObscuredPrefs.GetBool("Unlock_Stage02"));
         Assert.True(ObscuredPrefs.GetBool("Unlock_Stage01_TimeAttack"));
 
@@ -233,5 +243,10 @@ public class LobbyTests
 
         Assert.Equal(0f, music.volume);
         Assert.Equal(0f, SoundManager.instance.GetComponent<AudioSource>().volume);
+        Assert.Equal(0f, ObscuredPrefs.GetFloat("Volume_SFX", 1f));
+        ObscuredPrefs.SetBool("HaveSeenStartScene", true);
+        Engine.LoadScene("Stage01");
+        Play.Do("wait 1");
+        Assert.Equal(0f, MusicManager.instance.GetComponent<AudioSource>().volume);
     }
 }

@@ -28,6 +28,7 @@ public class StageTests
         Assert.Equal(CommonValue.GameState.Play, GamePlayManager.instance.state);
         Assert.Equal(DragonControl.DragonState.Normal, DragonControl.instance.State);
         Assert.True(Play.Shown("Text_Score"));
+        Assert.EndsWith("/ 100", Play.Text("Text_SP"));
         Assert.True(ObscuredPrefs.GetBool("HaveSeenStartScene"));
     }
 
