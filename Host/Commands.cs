@@ -95,6 +95,12 @@ public static class Commands
             if (button.enabled)
                 screen.Append("[" + button.gameObject.name + "]" + (button.interactable ? "" : " (off)") + "\n");
         }
+        // A partly filled image: a bar that the scripts fill (the distance bar).
+        foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>())
+        {
+            if (image.enabled && image.fillAmount < 1f)
+                screen.Append(image.gameObject.name + ": fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + "\n");
+        }
         return screen.ToString();
     }
 }

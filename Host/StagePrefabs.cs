@@ -48,18 +48,29 @@ public static class StagePrefabs
         return go;
     }
 
-    // An enemy attack that hits what it touches (lane-wide boxes, claws...), scrolled away by the
-    // world's speed so it does not stay.
-    public static GameObject TouchAttack(string name, float damage, CommonValue.Attribute attr, Vector3 boxCenter, Vector3 boxSize)
+    // A hitbox on an enemy's attack or effect: one hit on touch (EnemyBullet) or a hit again
+    // after its cool-down while the dragon stays in it (EnemyBullet_Constant).
+    public static T Hitbox<T>(GameObject go, float damage, Vector3 boxCenter, Vector3 boxSize) where T : EnemyBullet
     {
-        GameObject go = SceneKit.Prefab(name);
         GameObject box = Child(go, "Hit", boxCenter);
         SceneKit.Box(box, boxSize);
-        EnemyBullet hit = box.AddComponent<EnemyBullet>();
+        T hit = box.AddComponent<T>();
         hit.damageAmount = damage;
-        hit.attr = attr;
+        return hit;
+    }
+
+    // An enemy attack that hits what it touches (lane-wide boxes, claws, explosions...), scrolled
+    // away by the world's speed so it does not stay.
+    public static GameObject TouchAttack(GameObject go, float damage, CommonValue.Attribute attr, Vector3 boxCenter, Vector3 boxSize)
+    {
+        Hitbox<EnemyBullet>(go, damage, boxCenter, boxSize).attr = attr;
         go.AddComponent<InteractSpeed>();
         return go;
+    }
+
+    public static GameObject TouchAttack(string name, float damage, CommonValue.Attribute attr, Vector3 boxCenter, Vector3 boxSize)
+    {
+        return TouchAttack(SceneKit.Prefab(name), damage, attr, boxCenter, boxSize);
     }
 
     // The dragon's bullet for one attack level (or the homing sub-missile).
@@ -144,9 +155,11 @@ public static class StagePrefabs
         Enemy03 enemy = Enemy<Enemy03>("Enemy03", 6f * level, 8f, out states);
         enemy.explodeZPos = 6f;
         enemy.attackTransform = Child(enemy.gameObject, "AttackPosition", new Vector3(0f, 0f, 1f)).transform;
+        // Its attack reaches down its lane toward the dragon while the effect lasts.
         enemy.attackEffect = FxParticle("efx_Enemy03_Attack", 1.5f);
+        Hitbox<EnemyBullet_Constant>(enemy.attackEffect, 1f, new Vector3(0f, 0f, -20f), new Vector3(3f, 3f, 40f));
         enemy.efx_Explode1 = Fx("efx_Enemy03_Explode1");
-        enemy.efx_Explode2 = FxSound("efx_Enemy03_Explode2");
+        enemy.efx_Explode2 = TouchAttack(FxSound("efx_Enemy03_Explode2"), 1f, CommonValue.Attribute.Normal, Vector3.zero, new Vector3(6f, 6f, 6f));
         // The attack lasts until the effect's length has passed (OnAnimAttack sets the end).
         states.AddState("Attack", 0f).AddBehaviour<SMB_OnAnimAttack>();
         states.AddState("Attack_End", 0.5f).AddBehaviour<SMB_OnEnd_ActionReady>();
@@ -174,6 +187,7 @@ public static class StagePrefabs
         AnimatorController states;
         Enemy05 enemy = Enemy<Enemy05>("Enemy05", 5f * level, 5f, out states);
         enemy.spinEffect = Fx("efx_Enemy05_Spin");
+        Hitbox<EnemyBullet_Constant>(enemy.spinEffect, 1f, Vector3.zero, new Vector3(4f, 4f, 4f));
         // It comes from behind and spins away forward.
         AnimatorState attack = states.AddState("Attack", 2f);
         attack.AddEvent(0.2f, "StartSpin");
@@ -241,7 +255,7 @@ public static class StagePrefabs
         AnimatorController states;
         Enemy15 enemy = Enemy<Enemy15>("Enemy15", 4f * level, 20f, out states);
         enemy.moveUpSpeed = 2f;
-        enemy.efx_Explosion = FxSound("efx_Enemy15_Explosion");
+        enemy.efx_Explosion = TouchAttack(FxSound("efx_Enemy15_Explosion"), 1f, CommonValue.Attribute.Normal, Vector3.zero, new Vector3(6f, 6f, 6f));
         states.AddState("Attack", 1f).AddBehaviour<SMB_Enemy15_Attack>();
         return enemy.gameObject;
     }

@@ -40,14 +40,15 @@ public static class StageScene
         SceneKit.Make("ObjectContainer").tag = "ObjectContainer";
 
         GameObject dragon = BuildDragon();
-        BuildCamera();
+        // The camera sits under the EffectTween object, whose shake moves the view.
+        GameObject effectTween = SceneKit.Make("EffectTween");
+        effectTween.AddComponent<EffectTween>();
+        effectTween.AddComponent<CameraShake>();
+        BuildCamera(effectTween);
 
         GameObject light = SceneKit.Make("Directional Light");
         light.AddComponent<Light>().intensity = 1.5f;
         light.AddComponent<LightManager>();
-        GameObject effectTween = SceneKit.Make("EffectTween");
-        effectTween.AddComponent<EffectTween>();
-        effectTween.AddComponent<CameraShake>();
 
         UIManager_GamePlay ui = BuildUI();
         ui.distanceBarLength = 6;
@@ -55,14 +56,15 @@ public static class StageScene
         GameObject debug = SceneKit.Make("DebugManager");
         debug.AddComponent<DebugManager>().debugTexts = new Text[] { SceneKit.MakeText("Text_Debug", debug) };
 
-        // Pools.
+        // Pools: enemies that stay to shoot (Enemy04, Enemy12, Enemy16) reach 6 copies out at once
+        // when the same pattern comes again and again, so each pool holds twice that.
         EnemyManager enemyManager = SceneKit.Make("EnemyManager", managers).AddComponent<EnemyManager>();
         enemyManager.enemies = StagePrefabs.Enemies(stageIndex, 1);
         enemyManager.enemiesB = StagePrefabs.Enemies(stageIndex, 2);
         enemyManager.enemiesC = StagePrefabs.Enemies(stageIndex, 3);
-        enemyManager.numberOfEnemies = Counts(enemyManager.enemies.Length, 6);
-        enemyManager.numberOfEnemiesB = Counts(enemyManager.enemies.Length, 6);
-        enemyManager.numberOfEnemiesC = Counts(enemyManager.enemies.Length, 6);
+        enemyManager.numberOfEnemies = Counts(enemyManager.enemies.Length, 12);
+        enemyManager.numberOfEnemiesB = Counts(enemyManager.enemies.Length, 12);
+        enemyManager.numberOfEnemiesC = Counts(enemyManager.enemies.Length, 12);
 
         ObjectPool objectPool = SceneKit.Make("ObjectPool", managers).AddComponent<ObjectPool>();
         objectPool.gem01 = StagePrefabs.Gem("Gem01", 1);
@@ -220,9 +222,9 @@ public static class StageScene
         states.AddState("RideOnFromRight", 0.5f);
     }
 
-    static void BuildCamera()
+    static void BuildCamera(GameObject parent)
     {
-        GameObject go = SceneKit.Make("Main Camera", null, new Vector3(0f, 2f, -6f));
+        GameObject go = SceneKit.Make("Main Camera", parent, new Vector3(0f, 2f, -6f));
         go.tag = "MainCamera";
         go.AddComponent<Camera>();
         CameraMove move = go.AddComponent<CameraMove>();
@@ -262,6 +264,7 @@ public static class StageScene
         ui.multiplierAnim = multiplierAnim.GetComponent<Animator>();
         ui.distanceBar = SceneKit.Make("DistanceBar", main);
         ui.distanceGauge = SceneKit.MakeImage("Image_DistanceGauge", ui.distanceBar);
+        ui.distanceGauge.fillAmount = 0f;
         ui.timePenalty = SceneKit.Make("TimePenalty", main, false);
         ui.text_TimePenalty = SceneKit.MakeText("Text_TimePenalty", ui.timePenalty);
 
@@ -350,11 +353,12 @@ public static class StageScene
     // Scenery that scrolls past and comes round again, and the sea's moving texture.
     static void BuildScenery(int stageIndex)
     {
+        // The scenery moves as one; each piece jumps back ahead by itself with a new turn.
         GameObject scenery = SceneKit.Make("Scenery");
+        scenery.AddComponent<InteractSpeed>();
         for (int i = 0; i < 4; i++)
         {
             GameObject piece = SceneKit.Make((stageIndex == 1 ? "Cliff" : "Iceberg") + i, scenery, new Vector3(i % 2 == 0 ? -30f : 30f, -10f, 100f * i));
-            piece.AddComponent<InteractSpeed>();
             InfiniteScroll scroll = piece.AddComponent<InfiniteScroll>();
             scroll.startZ = 400f;
             scroll.endZ = -50f;
@@ -363,7 +367,7 @@ public static class StageScene
             scroll.animReset = true;
             SceneKit.Animate(piece).AddState("Idle", 1f);
         }
-        GameObject sea = SceneKit.Make("Sea", scenery, new Vector3(0f, -20f, 100f));
+        GameObject sea = SceneKit.Make("Sea", null, new Vector3(0f, -20f, 100f));
         sea.AddComponent<Renderer>();
         sea.AddComponent<FX_UVscroll>().speedY = 0.2f;
     }

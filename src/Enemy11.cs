@@ -17,7 +17,7 @@ public class Enemy11 : EnemyBase
         {
             case EnemyState.Appear:
                 _transform.eulerAngles = new Vector3(0.0f, 180.0f, 0.0f);
-                ActionReady();
+                Invoke("ActionReady", 0f);
                 break;
             case EnemyState.Attack:        
                 _anim.SetTrigger("Attack");

@@ -636,6 +636,8 @@ public class GamePlayManager : MonoBehaviour
 	{
 		state = CommonValue.GameState.Play;
 		
+		bossObject.SetActive(true);
+		
 		if (testMode == true) {
 		} else {
 			// In test mode neither enemy pattern is activated. The boss pattern is used either for
@@ -649,8 +651,6 @@ public class GamePlayManager : MonoBehaviour
 		
 		DragonControl.instance.ResetPosition();
 		DragonControl.instance.State = DragonControl.DragonState.Normal;
-		
-		bossObject.SetActive(true);
 		
 		UIManager_GamePlay.instance.ShowMainPanel(true);
 		UIManager_GamePlay.instance.ShowScenePanel(false);

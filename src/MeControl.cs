@@ -254,10 +254,11 @@ public class MeControl : MonoBehaviour
         }
         DoMeleeAttack(attackDirection);
 
+        BossPartsCollider part = targetObject.GetComponent<BossPartsCollider>();
         EnemyBase targetEnemy = targetObject.GetComponentInParent<EnemyBase>();
-        if (targetObject.GetComponent<BossPartsCollider>() != null)
-            targetObject.GetComponent<BossPartsCollider>().Damage(meleeDamage);
-        else if (targetEnemy != null)
+        if (part != null)
+            part.Damage(meleeDamage);
+        else if (targetEnemy != null && !(targetEnemy is BossBase))
             targetEnemy.Damage(meleeDamage, true);
     }
 

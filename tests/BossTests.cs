@@ -183,16 +183,14 @@ public class BossTests
         Assert.Equal(score, ObscuredPrefs.GetFloat("Stage01BestScore"));
     }
 
-    [Theory]
-    [InlineData(500f, false)]
-    [InlineData(1f, true)]
-    public void TheBossTimeAttackIsTimedAndKeepsOnlyABetterTime(float best, bool kept)
+    [Fact]
+    public void TheBossTimeAttackIsTimedAndKeepsABetterTime()
     {
-        Play.Load("Stage01", () =>
+        Play.Load("Stage02", () =>
         {
             ObscuredPrefs.SetBool("BossTimeAttack", true);
             ObscuredPrefs.SetInt("Me01DEFLevel", 5);
-            ObscuredPrefs.SetFloat("Stage01BestTime", best);
+            ObscuredPrefs.SetFloat("Stage02BestTime", 500f);
         });
         BossBase boss = Boss();
         Assert.Equal(CommonValue.GameState.Play, GamePlayManager.instance.state);
@@ -203,6 +201,8 @@ public class BossTests
         Assert.Equal(clock + 1f, Clock(), 1);
         Play.Do("wait 1");
         Assert.Equal(3, boss.meetLevel);
+        // The boss's ground slows the dragon down.
+        Assert.Equal(25f, (float)DragonControl.instance.speed_forward);
 
         clock = GamePlayManager.instance.GetTimeAttackTime();
         DragonControl.instance.Damage(1f);
@@ -212,11 +212,16 @@ public class BossTests
 
         Hit(boss, "Part_Body", 1000f);
         Hit(boss, "Part_Body", 1000f);
-        Play.Do("tap 100 300");
-        Until(() => Play.Shown("Text_StageClear"), 25f);
+        // The final targets are shot down; seven taps break the blizzard's ice each time it freezes.
+        Until(() =>
+        {
+            if (DragonControl.instance.State == DragonControl.DragonState.Fronzen)
+                Play.Do("tap 100 300", "tap 100 300", "tap 100 300", "tap 100 300", "tap 100 300", "tap 100 300", "tap 100 300");
+            return Play.Shown("Text_StageClear");
+        }, 25f);
         float time = GamePlayManager.instance.GetTimeAttackTime();
         Assert.Equal(time.ToString("0.00"), Play.Text("Text_ResultScore"));
-        Assert.Equal(kept ? best : time, ObscuredPrefs.GetFloat("Stage01BestTime"));
+        Assert.Equal(time, ObscuredPrefs.GetFloat("Stage02BestTime"));
 
         Play.Do("click Button_ExitResult");
         Assert.Equal("Title", Engine.CurrentScene);

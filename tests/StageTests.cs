@@ -1,4 +1,5 @@
 // The stage's jobs, played through the host's Stage01 scene.
+using System.Reflection;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
@@ -85,6 +86,10 @@ public class StageTests
         Play.Do("wait 8");
         Assert.False(pattern.gameObject.activeSelf);
         Assert.True(StageManager.instance.GetCurrentIndex() >= 2);
+        // Scenery that has come round is back ahead, on its side.
+        Transform cliff = GameObject.Find("Cliff0").transform;
+        Assert.Equal(-30f, cliff.position.x, 3);
+        Assert.InRange(cliff.position.z, -50f, 400f);
     }
 
     [Fact]
@@ -142,6 +147,28 @@ public class StageTests
 
         Assert.True(shot);
         Assert.True(DragonControl.instance.currentHP < DragonControl.instance.maxHP);
+
+        // Attack effects and explosions hurt the dragon in their reach.
+        Enemy03 enemy03 = EnemyManager.instance.enemies[1].GetComponent<Enemy03>();
+        Enemy05 enemy05 = EnemyManager.instance.enemies[3].GetComponent<Enemy05>();
+        foreach (GameObject effect in new[] { enemy03.attackEffect, enemy03.efx_Explode2, enemy05.spinEffect })
+        {
+            float hp = DragonControl.instance.currentHP;
+            GameObject copy = Object.Instantiate(effect);
+            copy.transform.position = Dragon.position + new Vector3(0f, 0f, effect == enemy03.attackEffect ? 10f : 0f);
+            Play.Do("wait 0.1");
+            Assert.True(DragonControl.instance.currentHP < hp);
+            Object.Destroy(copy);
+        }
+
+        // A crab, called as EnemyCaller calls it, rises in the far lane and attacks when close.
+        DragonControl.instance.GetComponent<DragonShot>().StopAllCoroutines();
+        Play.Do("tap 200 360", "wait 1.5", "tap 200 360", "wait 1.5");
+        EnemyBase crab = EnemyManager.instance.GetEnemyFromPool(4, 1, new Vector3(6f, -10f, 60f)).GetComponent<EnemyBase>();
+        crab.SetAppearPosition(new Vector3(6f, 0f, 60f));
+        crab.Ready();
+        Play.Do("wait 2.5");
+        Assert.Equal(EnemyBase.EnemyState.Attack, typeof(EnemyBase).GetField("_state", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(crab));
     }
 
     [Fact]
@@ -197,12 +224,9 @@ public class StageTests
     public void ShootingANestDownCountsForItsAchievement()
     {
         Play.Stage();
-        DestructableTarget nest = null;
-        for (int i = 0; i < 60 && nest == null; i++)
-        {
-            Play.Do("wait 0.5");
-            nest = Object.FindObjectOfType<DestructableTarget>();
-        }
+        // The pattern with a nest, placed as StageManager places the next pattern.
+        Object.Instantiate(StageManager.instance.patterns[2]).transform.position = new Vector3(0f, 0f, 200f);
+        DestructableTarget nest = Object.FindObjectOfType<DestructableTarget>();
         nest.transform.SetParent(null);
         nest.transform.position = DragonControl.instance.transform.position + new Vector3(0f, 0f, 30f);
 
@@ -244,17 +268,34 @@ public class StageTests
     }
 
     [Fact]
-    public void MeleeOnABossPartKeepsToTheBossRules()
+    public void MeleeOnABossKeepsToTheBossRules()
     {
         Play.Stage();
+        DragonControl.instance.GetComponent<DragonShot>().StopAllCoroutines();
+        foreach (Bullet bullet in Object.FindObjectsOfType<Bullet>())
+            bullet.gameObject.SetActive(false);
         BossBase boss = Object.FindObjectOfType<BossBase>();
-        Transform part = boss.GetComponentInChildren<BossPartsCollider>().transform;
-        boss.transform.position += MeControl.instance.transform.position + new Vector3(0f, 0f, 1f) - part.position;
+        BossPartsCollider part = boss.GetComponentInChildren<BossPartsCollider>();
+        BossParts[] parts = (BossParts[])typeof(BossBase).GetField("parts", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(boss);
+        float partHP = parts[(int)part.part].healthPoint;
+        boss.transform.position += MeControl.instance.transform.position + new Vector3(0f, 0f, 1f) - part.transform.position;
+
+        Play.Do("wait 0.1");
+
+        // The swing lands on the part; the boss, not fighting yet, loses nothing.
+        Assert.True(parts[(int)part.part].healthPoint < partHP);
+        Assert.Equal(1f, boss.GetHPRate());
+
+        // Anything else under a boss is not hit through the boss.
+        Play.Load("Stage02", () => ObscuredPrefs.SetBool("HaveSeenStartScene", true));
+        boss = Object.FindObjectOfType<BossBase>();
+        GameObject target = boss.transform.FindChild("FinalTarget0").gameObject;
+        target.SetActive(true);
+        target.transform.position = MeControl.instance.transform.position + new Vector3(0f, 0f, 1f);
 
         Play.Do("wait 0.1");
 
         Assert.Equal(1f, boss.GetHPRate());
-        Assert.True(boss.gameObject.activeSelf);
     }
 
     [Fact]
@@ -264,6 +305,10 @@ public class StageTests
 
         MeControl.instance.Damage(0f, CommonValue.Attribute.Wind2);
         Assert.Equal(MeControl.MeState.Flying, MeControl.instance.State);
+        // Blown straight up (the push sideways is random), Me falls back onto the dragon.
+        Play.Do("wait 0.02");
+        Rigidbody body = MeControl.instance.GetComponent<Rigidbody>();
+        body.velocity = new Vector3(0f, body.velocity.y, 0f);
         Play.Do("wait 3");
 
         Assert.Equal(MeControl.MeState.Normal, MeControl.instance.State);
@@ -302,14 +347,17 @@ public class StageTests
     public void DamageTurnsOnItsEffects()
     {
         GamePlayManager game = Play.Stage();
-        Vector3 camera = EffectTween.instance.transform.position;
+        Transform view = Camera.main.transform;
 
         DragonControl.instance.Damage(1f, CommonValue.Attribute.Ink);
         Assert.True(Play.Shown("Image_InkFilter"));
         Assert.True(Play.Shown("Image_DamageFilter"));
         Assert.Equal(1f, game.currentMultiPlier);
         Play.Do("wait 0.1");
-        Assert.NotEqual(camera, EffectTween.instance.transform.position);
+        // The shake moves the view: the camera sits under the shaken object.
+        Vector3 shake = EffectTween.instance.transform.position;
+        Assert.NotEqual(Vector3.zero, shake);
+        Assert.Equal(shake + view.localPosition, view.position);
         Play.Do("swipe 200 360 700 360");
         Assert.False(Play.Shown("Image_InkFilter"));
 
@@ -378,7 +426,7 @@ public class StageTests
         Play.Do("wait 8");
 
         Assert.True(ObscuredPrefs.GetInt("Mileage") >= 1);
-        Assert.True(GameObject.Find("Image_DistanceGauge").GetComponent<UnityEngine.UI.Image>().fillAmount > 0f);
+        Assert.Matches("Image_DistanceGauge: fill 0\\.[1-9]", Play.Do("show"));
     }
 
     [Fact]
