@@ -10,14 +10,6 @@ namespace UnityEngine
         public float inTangent;
         public float outTangent;
 
-        public Keyframe(float time, float value)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = 0f;
-            this.outTangent = 0f;
-        }
-
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {
             this.time = time;
@@ -37,10 +29,9 @@ namespace UnityEngine
             this.keys = keys;
         }
 
-        // A copy of the keys, sorted by time; setting replaces them.
+        // Replaces the keys with a copy of them, sorted by time.
         public Keyframe[] keys
         {
-            get { return (Keyframe[])_keys.Clone(); }
             set
             {
                 _keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();

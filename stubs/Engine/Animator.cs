@@ -17,7 +17,7 @@ namespace UnityEngine
         // 0 or less stays until another state is entered.
         public AnimatorState AddState(string name, float length, string next = null)
         {
-            AnimatorState state = new AnimatorState(name, length, next);
+            AnimatorState state = new AnimatorState(length, next);
             states[name] = state;
             return state;
         }
@@ -42,16 +42,14 @@ namespace UnityEngine
             public object arg;
         }
 
-        public readonly string name;
         public float length;
         public string next;
 
         internal readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
         internal readonly List<Event> events = new List<Event>();
 
-        internal AnimatorState(string name, float length, string next)
+        internal AnimatorState(float length, string next)
         {
-            this.name = name;
             this.length = length;
             this.next = next;
         }
@@ -88,10 +86,6 @@ namespace UnityEngine
         {
         }
 
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
         }
@@ -99,21 +93,6 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        private readonly string stateName;
-        private readonly float stateLength;
-
-        internal AnimatorStateInfo(string name, float length)
-        {
-            stateName = name;
-            stateLength = length;
-        }
-
-        public bool IsName(string name)
-        {
-            return name == stateName || name == "Base Layer." + stateName;
-        }
-
-        public float length { get { return stateLength; } }
     }
 
     public class Animator : Behaviour
@@ -122,8 +101,6 @@ namespace UnityEngine
         public float speed = 1f;
 
         [NonSerialized] private Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        [NonSerialized] private Dictionary<string, float> floats = new Dictionary<string, float>();
-        [NonSerialized] private Dictionary<string, int> ints = new Dictionary<string, int>();
         [NonSerialized] private Dictionary<StateMachineBehaviour, StateMachineBehaviour> ownBehaviours = new Dictionary<StateMachineBehaviour, StateMachineBehaviour>();
         [NonSerialized] private AnimatorState current;
         [NonSerialized] private double stateTime;
@@ -138,14 +115,6 @@ namespace UnityEngine
             if (gameObject.activeInHierarchy && controller != null && controller.Get(name) != null)
             {
                 pendingState = name;
-            }
-        }
-
-        public void ResetTrigger(string name)
-        {
-            if (pendingState == name)
-            {
-                pendingState = null;
             }
         }
 
@@ -167,24 +136,10 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value)
         {
-            floats[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            float value;
-            return floats.TryGetValue(name, out value) ? value : 0f;
         }
 
         public void SetInteger(string name, int value)
         {
-            ints[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            int value;
-            return ints.TryGetValue(name, out value) ? value : 0;
         }
 
         // Lifecycle: enabled, it starts from the entry state; disabled, it forgets its state and
@@ -201,8 +156,6 @@ namespace UnityEngine
             pendingState = null;
             needsEntry = false;
             bools.Clear();
-            floats.Clear();
-            ints.Clear();
         }
 
         internal static void UpdateAll()
@@ -255,14 +208,6 @@ namespace UnityEngine
             {
                 return;
             }
-            foreach (StateMachineBehaviour b in Own(now))
-            {
-                Call(b, 1, now);
-                if (!live || current != now)
-                {
-                    return;
-                }
-            }
             if (now.length > 0f && stateTime >= now.length - 1e-5)
             {
                 AnimatorState next = controller.Get(now.next);
@@ -290,7 +235,7 @@ namespace UnityEngine
             nextEvent = 0;
             foreach (StateMachineBehaviour b in Own(state))
             {
-                Call(b, 0, state);
+                Call(b, 0);
                 if (!live || current != state)
                 {
                     return;
@@ -309,7 +254,7 @@ namespace UnityEngine
             }
             foreach (StateMachineBehaviour b in Own(old))
             {
-                Call(b, 2, old);
+                Call(b, 2);
                 if (!live)
                 {
                     return;
@@ -347,18 +292,14 @@ namespace UnityEngine
             return list;
         }
 
-        private void Call(StateMachineBehaviour b, int which, AnimatorState state)
+        private void Call(StateMachineBehaviour b, int which)
         {
-            AnimatorStateInfo info = new AnimatorStateInfo(state.name, state.length);
+            AnimatorStateInfo info = new AnimatorStateInfo();
             try
             {
                 if (which == 0)
                 {
                     b.OnStateEnter(this, info, 0);
-                }
-                else if (which == 1)
-                {
-                    b.OnStateUpdate(this, info, 0);
                 }
                 else
                 {

@@ -60,7 +60,5 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width { get { return 1280; } }
-
-        public static int height { get { return 720; } }
     }
 }

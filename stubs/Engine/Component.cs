@@ -1,6 +1,4 @@
 // Plain stand-in for the game engine: components and behaviours (components that can be enabled).
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -17,12 +15,6 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObjectValue.transformValue; } }
 
-        public string tag
-        {
-            get { return gameObjectValue.tag; }
-            set { gameObjectValue.tag = value; }
-        }
-
         public override string name
         {
             get { return gameObjectValue.name; }
@@ -32,11 +24,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObjectValue.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObjectValue.GetComponent(type);
         }
 
         public T[] GetComponents<T>()
@@ -49,11 +36,6 @@ namespace UnityEngine
             return gameObjectValue.GetComponentInChildren<T>(includeInactive);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return gameObjectValue.GetComponentsInChildren<T>(includeInactive);
-        }
-
         public T GetComponentInParent<T>()
         {
             return gameObjectValue.GetComponentInParent<T>();
@@ -62,21 +44,6 @@ namespace UnityEngine
         public bool CompareTag(string tag)
         {
             return gameObjectValue.tag == tag;
-        }
-
-        public void SendMessage(string methodName)
-        {
-            gameObjectValue.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            gameObjectValue.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            gameObjectValue.SendMessage(methodName, value, options);
         }
 
         // Whether the component counts as switched on (behaviours and colliders can be switched off).

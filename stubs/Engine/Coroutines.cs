@@ -94,13 +94,9 @@ namespace UnityEngine
             return c;
         }
 
-        public static Coroutine Start(MonoBehaviour owner, string methodName, object value, bool hasValue)
+        public static Coroutine Start(MonoBehaviour owner, string methodName)
         {
-            MethodInfo m = Engine.FindMethod(owner.GetType(), methodName, hasValue ? 1 : 0);
-            if (m == null && hasValue)
-            {
-                m = Engine.FindMethod(owner.GetType(), methodName, 0);
-            }
+            MethodInfo m = Engine.FindMethod(owner.GetType(), methodName, 0);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -109,7 +105,7 @@ namespace UnityEngine
             IEnumerator routine;
             try
             {
-                routine = (IEnumerator)m.Invoke(owner, m.GetParameters().Length == 1 ? new object[] { value } : null);
+                routine = (IEnumerator)m.Invoke(owner, null);
             }
             catch (TargetInvocationException e)
             {

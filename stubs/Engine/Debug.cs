@@ -10,11 +10,6 @@ namespace UnityEngine
             Console.Out.WriteLine(message == null ? "Null" : message.ToString());
         }
 
-        public static void LogWarning(object message)
-        {
-            Console.Out.WriteLine("Warning: " + (message == null ? "Null" : message.ToString()));
-        }
-
         public static void LogError(object message)
         {
             Console.Out.WriteLine("Error: " + (message == null ? "Null" : message.ToString()));

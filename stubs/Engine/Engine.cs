@@ -162,20 +162,6 @@ namespace UnityEngine
             Input.Reset();
         }
 
-        // Every live object of the scene (inactive ones too, not prefabs), in creation order.
-        public static List<GameObject> AllObjects()
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in objects)
-            {
-                if (!go.destroyed && !go.transformValue.root.gameObject.isPrefab)
-                {
-                    list.Add(go);
-                }
-            }
-            return list;
-        }
-
         // Registry.
 
         internal static void Register(GameObject go)

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
-    }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -143,18 +137,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
@@ -236,21 +218,6 @@ namespace UnityEngine
             Engine.Send(this, methodName, null, false, true);
         }
 
-        public void SendMessage(string methodName, object value)
-        {
-            Engine.Send(this, methodName, value, true, true);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            Engine.Send(this, methodName, value, true, options == SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            Engine.Send(this, methodName, null, false, options == SendMessageOptions.RequireReceiver);
-        }
-
         // Finding (active objects of the scene only).
 
         // By name, or by a path of names such as "Parent/Child".
@@ -297,19 +264,6 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return FindWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in Engine.LiveObjects())
-            {
-                if (go.tag == tag && go.activeInHierarchy)
-                {
-                    found.Add(go);
-                }
-            }
-            return found.ToArray();
         }
     }
 }

@@ -13,12 +13,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return Coroutines.Start(this, methodName, null, false);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            return Coroutines.Start(this, methodName, value, true);
+            return Coroutines.Start(this, methodName);
         }
 
         public void StopCoroutine(IEnumerator routine)
@@ -29,11 +24,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             Coroutines.Stop(this, c => c.methodName == methodName);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            Coroutines.Stop(this, c => ReferenceEquals(c, routine));
         }
 
         public void StopAllCoroutines()

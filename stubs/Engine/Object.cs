@@ -37,11 +37,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
-        }
-
         internal static bool IsNull(Object o)
         {
             return ReferenceEquals(o, null) || o.destroyed;
@@ -54,24 +49,14 @@ namespace UnityEngine
 
         // Copying.
 
-        public static Object Instantiate(Object original)
-        {
-            return Copy(original, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Copy(original, true, position, rotation);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Copy(original, false, Vector3.zero, Quaternion.identity);
+            return (T)Copy(original);
         }
 
         // A deep copy of the object's GameObject, its children and their components; the copy is
         // a root named "<name>(Clone)". Awake and OnEnable of the copy run once it is whole.
-        private static Object Copy(Object original, bool place, Vector3 position, Quaternion rotation)
+        private static Object Copy(Object original)
         {
             if (IsNull(original))
             {
@@ -100,16 +85,8 @@ namespace UnityEngine
             }
 
             Transform t = copy.transform;
-            if (place)
-            {
-                t.localPosition = position;
-                t.localRotation = rotation;
-            }
-            else
-            {
-                t.localPosition = source.transform.position;
-                t.localRotation = source.transform.rotation;
-            }
+            t.localPosition = source.transform.position;
+            t.localRotation = source.transform.rotation;
             copy.name = source.name + "(Clone)";
             foreach (Object o in map.Values)
             {

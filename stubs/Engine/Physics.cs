@@ -6,10 +6,7 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force,
-        Acceleration,
-        Impulse,
-        VelocityChange
+        Force
     }
 
     // Gravity pulls a non-kinematic body with useGravity each frame, and its velocity moves it.
@@ -33,15 +30,6 @@ namespace UnityEngine
                 case ForceMode.Force:
                     pendingAcceleration += force / mass;
                     break;
-                case ForceMode.Acceleration:
-                    pendingAcceleration += force;
-                    break;
-                case ForceMode.Impulse:
-                    velocity += force / mass;
-                    break;
-                case ForceMode.VelocityChange:
-                    velocity += force;
-                    break;
             }
         }
 
@@ -59,7 +47,6 @@ namespace UnityEngine
 
         public bool enabled
         {
-            get { return enabledValue; }
             set { enabledValue = value; }
         }
 

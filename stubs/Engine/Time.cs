@@ -11,8 +11,6 @@ namespace UnityEngine
         // Scaled length of the current frame.
         public static float deltaTime { get { return FrameLength * _timeScale; } }
 
-        public static float unscaledDeltaTime { get { return FrameLength; } }
-
         // Scaled time since the start.
         public static float time { get { return (float)timeExact; } }
 

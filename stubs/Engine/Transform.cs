@@ -1,17 +1,10 @@
 // Plain stand-in for the game engine: position, rotation and scale in a parent/child hierarchy.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        World,
-        Self
-    }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentTransform;
         [NonSerialized] internal List<Transform> children = new List<Transform>();
@@ -25,7 +18,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value, true); }
         }
 
         public Transform root
@@ -39,18 +31,6 @@ namespace UnityEngine
                 }
                 return t;
             }
-        }
-
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(children).GetEnumerator();
         }
 
         public void SetParent(Transform parent)
@@ -159,7 +139,6 @@ namespace UnityEngine
 
         public Quaternion localRotation
         {
-            get { return _localRotation; }
             set { _localRotation = value; }
         }
 
@@ -198,12 +177,6 @@ namespace UnityEngine
             get { return parentTransform is null ? _localScale : Vector3.Scale(parentTransform.lossyScale, _localScale); }
         }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
         // A point in this transform's space, in world space.
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -224,22 +197,10 @@ namespace UnityEngine
             return b == 0f ? 0f : a / b;
         }
 
-        // Moves along this transform's own axes (Space.Self, the default) or the world's.
+        // Moves along this transform's own axes.
         public void Translate(Vector3 translation)
         {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            if (relativeTo == Space.World)
-            {
-                position += translation;
-            }
-            else
-            {
-                position += rotation * translation;
-            }
+            position += rotation * translation;
         }
 
         // Turns so that forward points at the target.

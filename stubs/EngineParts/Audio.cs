@@ -6,17 +6,9 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float volume = 1f;
-        public bool mute;
-        private bool playing;
-
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
 
         public void Play()
         {
-            playing = clip != null;
         }
 
         public void PlayOneShot(AudioClip oneShotClip)
@@ -25,12 +17,6 @@ namespace UnityEngine
 
         public void Stop()
         {
-            playing = false;
-        }
-
-        public void Pause()
-        {
-            playing = false;
         }
     }
 }

@@ -29,7 +29,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity = 1f;
-        public Color color = Color.white;
     }
 
     public static class RenderSettings
@@ -40,7 +39,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         private Material[] materialList;
 
         // Each renderer has its own materials; at least one is made on first use.
@@ -54,19 +52,11 @@ namespace UnityEngine
                 }
                 return materialList;
             }
-            set { materialList = value; }
         }
 
         public Material material
         {
             get { return materials[0]; }
-            set { materials[0] = value; }
-        }
-
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { material = value; }
         }
     }
 
@@ -77,21 +67,5 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float duration = 1f;
-        private bool playing;
-
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
-        public void Play()
-        {
-            playing = true;
-        }
-
-        public void Stop()
-        {
-            playing = false;
-        }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine.SocialPlatforms
 
     public interface ISocialPlatform
     {
-        ILocalUser localUser { get; }
         void ShowAchievementsUI();
         void ShowLeaderboardUI();
     }
@@ -47,11 +46,6 @@ namespace UnityEngine.SocialPlatforms
 
     public class LocalPlatform : ISocialPlatform
     {
-        public ILocalUser localUser
-        {
-            get { return Social.localUser; }
-        }
-
         public void ShowAchievementsUI()
         {
             Debug.Log("[Social] achievements screen shown");
@@ -77,7 +71,6 @@ namespace UnityEngine
 
         public static ISocialPlatform Active
         {
-            get { return active; }
             set { active = value; }
         }
 

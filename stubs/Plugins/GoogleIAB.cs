@@ -4,8 +4,6 @@ using UnityEngine;
 
 public static class GoogleIAB
 {
-    private static bool logging;
-
     public static void init(string publicKey)
     {
         Debug.Log("[Billing] store billing set up");
@@ -13,7 +11,6 @@ public static class GoogleIAB
 
     public static void enableLogging(bool shouldEnable)
     {
-        logging = shouldEnable;
     }
 
     public static void purchaseProduct(string sku)

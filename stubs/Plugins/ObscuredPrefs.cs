@@ -18,7 +18,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         // next use reads the new file.
         public static string FilePath
         {
-            get { return filePath; }
             set
             {
                 filePath = value;

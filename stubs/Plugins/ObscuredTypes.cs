@@ -62,11 +62,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return value.ToString();
         }
 
-        public string ToString(string format)
-        {
-            return value.ToString(format);
-        }
-
         public string ToString(string format, IFormatProvider provider)
         {
             return value.ToString(format, provider);
@@ -90,16 +85,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator float(ObscuredFloat value)
         {
             return value.value;
-        }
-
-        public static ObscuredFloat operator ++(ObscuredFloat input)
-        {
-            return new ObscuredFloat(input.value + 1f);
-        }
-
-        public static ObscuredFloat operator --(ObscuredFloat input)
-        {
-            return new ObscuredFloat(input.value - 1f);
         }
 
         public bool Equals(ObscuredFloat other)
@@ -128,11 +113,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override string ToString()
         {
             return value.ToString();
-        }
-
-        public string ToString(string format)
-        {
-            return value.ToString(format);
         }
 
         public string ToString(string format, IFormatProvider provider)

@@ -28,11 +28,6 @@ namespace GooglePlayGames
             return Instance;
         }
 
-        public ILocalUser localUser
-        {
-            get { return Social.localUser; }
-        }
-
         public void ShowAchievementsUI()
         {
             Debug.Log("[PlayGames] achievements screen shown");

@@ -8,39 +8,11 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
-        easeInQuad,
-        easeOutQuad,
-        easeInOutQuad,
-        easeInCubic,
-        easeOutCubic,
-        easeInOutCubic,
-        easeInQuart,
-        easeOutQuart,
-        easeInOutQuart,
-        easeInQuint,
-        easeOutQuint,
-        easeInOutQuint,
-        easeInSine,
         easeOutSine,
         easeInOutSine,
         easeInExpo,
         easeOutExpo,
-        easeInOutExpo,
-        easeInCirc,
-        easeOutCirc,
-        easeInOutCirc,
-        linear,
-        spring,
-        easeInBounce,
-        easeOutBounce,
-        easeInOutBounce,
-        easeInBack,
-        easeOutBack,
-        easeInOutBack,
-        easeInElastic,
-        easeOutElastic,
-        easeInOutElastic,
-        punch
+        linear
     }
 
     private enum Kind
@@ -64,7 +36,6 @@ public class iTween : MonoBehaviour
     private Hashtable args;
     private bool stopped;
     private bool started;
-    private float delay;
     private float duration;
     private float elapsed;
     private EaseType ease;
@@ -125,7 +96,7 @@ public class iTween : MonoBehaviour
         Transform transform = target.transform;
         bool local = GetBool(args, "islocal");
         Vector3 current = local ? transform.localPosition : transform.position;
-        Vector3 goal = TargetPosition(args, current, local);
+        Vector3 goal = TargetPosition(args, current);
         Vector3 next = Step(current, goal, GetFloat(args, "time", DefaultTime));
         if (local)
         {
@@ -162,7 +133,7 @@ public class iTween : MonoBehaviour
         Transform transform = target.transform;
         bool local = GetBool(args, "islocal");
         Vector3 current = local ? transform.localEulerAngles : transform.eulerAngles;
-        Vector3 goal = NearAngles(current, TargetRotation(args, current, local));
+        Vector3 goal = NearAngles(current, TargetRotation(args, current));
         Vector3 next = Step(current, goal, GetFloat(args, "time", DefaultTime));
         if (local)
         {
@@ -208,7 +179,6 @@ public class iTween : MonoBehaviour
         tween.order = ++launched;
         tween.kind = kind;
         tween.args = args;
-        tween.delay = GetFloat(args, "delay", 0f);
         tween.ease = GetEase(args);
         tween.isLocal = kind == Kind.Shake || GetBool(args, "islocal");
     }
@@ -233,14 +203,6 @@ public class iTween : MonoBehaviour
         if (stopped || args == null)
         {
             return;
-        }
-        if (delay > 0f)
-        {
-            delay -= Time.deltaTime;
-            if (delay > 0f)
-            {
-                return;
-            }
         }
         if (!started)
         {
@@ -272,11 +234,11 @@ public class iTween : MonoBehaviour
         {
             case Kind.Move:
                 from = isLocal ? transform.localPosition : transform.position;
-                to = TargetPosition(args, from, isLocal);
+                to = TargetPosition(args, from);
                 break;
             case Kind.Rotate:
                 from = isLocal ? transform.localEulerAngles : transform.eulerAngles;
-                to = NearAngles(from, TargetRotation(args, from, isLocal));
+                to = NearAngles(from, TargetRotation(args, from));
                 break;
             case Kind.Shake:
                 from = transform.localPosition;
@@ -344,24 +306,12 @@ public class iTween : MonoBehaviour
         {
             return;
         }
-        GameObject receiver = done["oncompletetarget"] as GameObject;
-        if (receiver == null)
-        {
-            receiver = gameObject;
-        }
-        if (done.ContainsKey("oncompleteparams"))
-        {
-            receiver.SendMessage(method, done["oncompleteparams"]);
-        }
-        else
-        {
-            receiver.SendMessage(method);
-        }
+        gameObject.SendMessage(method);
     }
 
     // ---- helpers ----
 
-    private static Vector3 TargetPosition(Hashtable args, Vector3 current, bool local)
+    private static Vector3 TargetPosition(Hashtable args, Vector3 current)
     {
         Vector3 goal = current;
         object position = args["position"];
@@ -369,15 +319,10 @@ public class iTween : MonoBehaviour
         {
             goal = (Vector3)position;
         }
-        else if (position is Transform)
-        {
-            Transform other = (Transform)position;
-            goal = local ? other.localPosition : other.position;
-        }
         return new Vector3(GetFloat(args, "x", goal.x), GetFloat(args, "y", goal.y), GetFloat(args, "z", goal.z));
     }
 
-    private static Vector3 TargetRotation(Hashtable args, Vector3 current, bool local)
+    private static Vector3 TargetRotation(Hashtable args, Vector3 current)
     {
         Vector3 goal = current;
         object rotation = args["rotation"];
@@ -385,25 +330,16 @@ public class iTween : MonoBehaviour
         {
             goal = (Vector3)rotation;
         }
-        else if (rotation is Transform)
-        {
-            Transform other = (Transform)rotation;
-            goal = local ? other.localEulerAngles : other.eulerAngles;
-        }
         return new Vector3(GetFloat(args, "x", goal.x), GetFloat(args, "y", goal.y), GetFloat(args, "z", goal.z));
     }
 
-    // Turns the object toward "looktarget" (a point or a transform), if given.
+    // Turns the object toward "looktarget" (a point), if given.
     private static void Look(Transform transform, Hashtable args)
     {
         object lookTarget = args["looktarget"];
         if (lookTarget is Vector3)
         {
             transform.LookAt((Vector3)lookTarget);
-        }
-        else if (lookTarget is Transform)
-        {
-            transform.LookAt(((Transform)lookTarget).position);
         }
     }
 
@@ -493,67 +429,11 @@ public class iTween : MonoBehaviour
         switch (type)
         {
             case EaseType.linear: return t;
-            case EaseType.easeInQuad: return EaseIn(t, 2);
-            case EaseType.easeOutQuad: return EaseOut(t, 2);
-            case EaseType.easeInOutQuad: return EaseInOut(t, 2);
-            case EaseType.easeInCubic: return EaseIn(t, 3);
-            case EaseType.easeOutCubic: return EaseOut(t, 3);
-            case EaseType.easeInOutCubic: return EaseInOut(t, 3);
-            case EaseType.easeInQuart: return EaseIn(t, 4);
-            case EaseType.easeOutQuart: return EaseOut(t, 4);
-            case EaseType.easeInOutQuart: return EaseInOut(t, 4);
-            case EaseType.easeInQuint: return EaseIn(t, 5);
-            case EaseType.easeOutQuint: return EaseOut(t, 5);
-            case EaseType.easeInOutQuint: return EaseInOut(t, 5);
-            case EaseType.easeInSine: return 1f - (float)Math.Cos(t * Math.PI / 2);
             case EaseType.easeOutSine: return (float)Math.Sin(t * Math.PI / 2);
             case EaseType.easeInOutSine: return (1f - (float)Math.Cos(t * Math.PI)) / 2f;
             case EaseType.easeInExpo: return t <= 0f ? 0f : (float)Math.Pow(2, 10 * (t - 1));
             case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
-            case EaseType.easeInOutExpo:
-                if (t <= 0f || t >= 1f)
-                {
-                    return t <= 0f ? 0f : 1f;
-                }
-                return t < 0.5f ? (float)Math.Pow(2, 20 * t - 10) / 2f : 1f - (float)Math.Pow(2, -20 * t + 10) / 2f;
-            case EaseType.easeInCirc: return 1f - (float)Math.Sqrt(1 - t * t);
-            case EaseType.easeOutCirc: return (float)Math.Sqrt(1 - (1 - t) * (1 - t));
-            case EaseType.easeInOutCirc:
-                return t < 0.5f
-                    ? (1f - (float)Math.Sqrt(1 - 4 * t * t)) / 2f
-                    : ((float)Math.Sqrt(1 - (2 - 2 * t) * (2 - 2 * t)) + 1f) / 2f;
-            case EaseType.easeInBack: return t * t * (2.7f * t - 1.7f);
-            case EaseType.easeOutBack: return 1f - Ease(EaseType.easeInBack, 1f - t);
-            case EaseType.easeInOutBack:
-                return t < 0.5f ? Ease(EaseType.easeInBack, 2 * t) / 2f : 0.5f + Ease(EaseType.easeOutBack, 2 * t - 1) / 2f;
-            case EaseType.easeInBounce:
-            case EaseType.easeInElastic:
-                return EaseIn(t, 3);
-            case EaseType.easeOutBounce:
-            case EaseType.easeOutElastic:
-            case EaseType.spring:
-            case EaseType.punch:
-                // Overshoots the end, swings back and settles on it.
-                return t >= 1f ? 1f : 1f - (1f - t) * (1f - t) * (float)Math.Cos(t * Math.PI * 2.5);
-            case EaseType.easeInOutBounce:
-            case EaseType.easeInOutElastic:
-                return EaseInOut(t, 3);
         }
         return t;
-    }
-
-    private static float EaseIn(float t, int power)
-    {
-        return (float)Math.Pow(t, power);
-    }
-
-    private static float EaseOut(float t, int power)
-    {
-        return 1f - (float)Math.Pow(1 - t, power);
-    }
-
-    private static float EaseInOut(float t, int power)
-    {
-        return t < 0.5f ? (float)Math.Pow(2 * t, power) / 2f : 1f - (float)Math.Pow(2 - 2 * t, power) / 2f;
     }
 }
