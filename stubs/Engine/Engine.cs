@@ -9,15 +9,10 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        private struct PendingDestroy
+        // Work put off until it is due: an Invoke (the script and its method) or a Destroy.
+        private struct Pending
         {
             public Object target;
-            public double due;
-        }
-
-        private struct PendingInvoke
-        {
-            public MonoBehaviour owner;
             public string methodName;
             public double due;
         }
@@ -28,8 +23,8 @@ namespace UnityEngine
         private static List<Animator> animators = new List<Animator>();
         private static List<Component> physicsParts = new List<Component>();
         private static List<MonoBehaviour> toStart = new List<MonoBehaviour>();
-        private static List<PendingDestroy> destroys = new List<PendingDestroy>();
-        private static List<PendingInvoke> invokes = new List<PendingInvoke>();
+        private static List<Pending> destroys = new List<Pending>();
+        private static List<Pending> invokes = new List<Pending>();
         private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static bool building;
@@ -150,8 +145,8 @@ namespace UnityEngine
             animators = new List<Animator>();
             physicsParts = new List<Component>();
             toStart = new List<MonoBehaviour>();
-            destroys = new List<PendingDestroy>();
-            invokes = new List<PendingInvoke>();
+            destroys = new List<Pending>();
+            invokes = new List<Pending>();
             building = false;
             pendingScene = null;
             pendingOperation = null;
@@ -444,8 +439,8 @@ namespace UnityEngine
 
         internal static void ScheduleInvoke(MonoBehaviour owner, string methodName, float delay)
         {
-            PendingInvoke p = new PendingInvoke();
-            p.owner = owner;
+            Pending p = new Pending();
+            p.target = owner;
             p.methodName = methodName;
             p.due = Time.timeExact + delay;
             invokes.Add(p);
@@ -454,63 +449,61 @@ namespace UnityEngine
         // A due Invoke is called when its script is still there and its object active.
         private static void RunInvokes()
         {
-            List<PendingInvoke> current = invokes;
-            invokes = new List<PendingInvoke>();
-            foreach (PendingInvoke p in current)
+            RunDue(ref invokes, p =>
             {
-                if (p.owner.destroyed)
+                MonoBehaviour owner = (MonoBehaviour)p.target;
+                if (!owner.gameObjectValue.activeInHierarchy)
                 {
-                    continue;
+                    return;
                 }
-                if (Time.timeExact < p.due - 1e-6)
+                if (!CallMessage(owner, p.methodName))
                 {
-                    invokes.Add(p);
-                    continue;
+                    Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + p.methodName + " couldn't be called.");
                 }
-                if (!p.owner.gameObjectValue.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (!CallMessage(p.owner, p.methodName))
-                {
-                    Debug.LogError("Trying to Invoke method: " + p.owner.GetType().Name + "." + p.methodName + " couldn't be called.");
-                }
-            }
+            });
         }
 
         // Destroy.
 
         internal static void ScheduleDestroy(Object target, float delay)
         {
-            PendingDestroy p = new PendingDestroy();
+            Pending p = new Pending();
             p.target = target;
             p.due = Time.timeExact + delay;
             destroys.Add(p);
         }
 
+        // A destroy can schedule more that are due at once: they are done in the same frame.
         private static void RunDestroys()
         {
-            bool any = true;
-            while (any)
+            while (RunDue(ref destroys, p => DestroyNow(p.target)))
             {
-                any = false;
-                List<PendingDestroy> current = destroys;
-                destroys = new List<PendingDestroy>();
-                foreach (PendingDestroy p in current)
-                {
-                    if (p.target.destroyed)
-                    {
-                        continue;
-                    }
-                    if (Time.timeExact < p.due - 1e-6)
-                    {
-                        destroys.Add(p);
-                        continue;
-                    }
-                    any = true;
-                    DestroyNow(p.target);
-                }
             }
+        }
+
+        // Goes through the pending work in order: that of a destroyed target is dropped, that not
+        // yet due is kept for a later frame, and the rest is run. What is scheduled while it runs
+        // is kept after what was kept before. Returns whether any was run.
+        private static bool RunDue(ref List<Pending> pending, Action<Pending> run)
+        {
+            bool any = false;
+            List<Pending> current = pending;
+            pending = new List<Pending>();
+            foreach (Pending p in current)
+            {
+                if (p.target.destroyed)
+                {
+                    continue;
+                }
+                if (Time.timeExact < p.due - 1e-6)
+                {
+                    pending.Add(p);
+                    continue;
+                }
+                any = true;
+                run(p);
+            }
+            return any;
         }
 
         // OnDisable of live scripts, then OnDestroy of those that woke; a GameObject goes with its

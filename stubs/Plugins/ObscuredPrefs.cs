@@ -33,8 +33,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static int GetInt(string key, int defaultValue)
         {
-            object value = Get(key);
-            return value is int ? (int)value : defaultValue;
+            return Get(key, defaultValue);
         }
 
         public static void SetInt(string key, int value)
@@ -49,8 +48,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static float GetFloat(string key, float defaultValue)
         {
-            object value = Get(key);
-            return value is float ? (float)value : defaultValue;
+            return Get(key, defaultValue);
         }
 
         public static void SetFloat(string key, float value)
@@ -65,8 +63,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static bool GetBool(string key, bool defaultValue)
         {
-            object value = Get(key);
-            return value is bool ? (bool)value : defaultValue;
+            return Get(key, defaultValue);
         }
 
         public static void SetBool(string key, bool value)
@@ -107,12 +104,13 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             File.WriteAllLines(filePath, lines);
         }
 
-        private static object Get(string key)
+        // The value saved under the key when it is of the type asked for, else the default.
+        private static T Get<T>(string key, T defaultValue)
         {
             Load();
             object value;
             values.TryGetValue(key, out value);
-            return value;
+            return value is T ? (T)value : defaultValue;
         }
 
         private static void Set(string key, object value)

@@ -92,21 +92,7 @@ public class iTween : MonoBehaviour
     // One step toward the target; meant to be called every frame.
     public static void MoveUpdate(GameObject target, Hashtable args)
     {
-        args = Clean(args);
-        Transform transform = target.transform;
-        bool local = GetBool(args, "islocal");
-        Vector3 current = local ? transform.localPosition : transform.position;
-        Vector3 goal = TargetPosition(args, current);
-        Vector3 next = Step(current, goal, GetFloat(args, "time", DefaultTime));
-        if (local)
-        {
-            transform.localPosition = next;
-        }
-        else
-        {
-            transform.position = next;
-        }
-        Look(transform, args);
+        UpdateStep(target, Kind.Move, args);
     }
 
     // ---- rotating ----
@@ -129,20 +115,7 @@ public class iTween : MonoBehaviour
     // One step toward the target angles; meant to be called every frame.
     public static void RotateUpdate(GameObject target, Hashtable args)
     {
-        args = Clean(args);
-        Transform transform = target.transform;
-        bool local = GetBool(args, "islocal");
-        Vector3 current = local ? transform.localEulerAngles : transform.eulerAngles;
-        Vector3 goal = NearAngles(current, TargetRotation(args, current));
-        Vector3 next = Step(current, goal, GetFloat(args, "time", DefaultTime));
-        if (local)
-        {
-            transform.localEulerAngles = next;
-        }
-        else
-        {
-            transform.eulerAngles = next;
-        }
+        UpdateStep(target, Kind.Rotate, args);
     }
 
     // ---- shaking ----
@@ -233,12 +206,9 @@ public class iTween : MonoBehaviour
         switch (kind)
         {
             case Kind.Move:
-                from = isLocal ? transform.localPosition : transform.position;
-                to = TargetPosition(args, from);
-                break;
             case Kind.Rotate:
-                from = isLocal ? transform.localEulerAngles : transform.eulerAngles;
-                to = NearAngles(from, TargetRotation(args, from));
+                from = Current(transform, kind, isLocal);
+                to = Goal(args, kind, from);
                 break;
             case Kind.Shake:
                 from = transform.localPosition;
@@ -258,27 +228,8 @@ public class iTween : MonoBehaviour
         switch (kind)
         {
             case Kind.Move:
-                Vector3 position = Blend(from, to, Ease(ease, t));
-                if (isLocal)
-                {
-                    transform.localPosition = position;
-                }
-                else
-                {
-                    transform.position = position;
-                }
-                Look(transform, args);
-                break;
             case Kind.Rotate:
-                Vector3 angles = Blend(from, to, Ease(ease, t));
-                if (isLocal)
-                {
-                    transform.localEulerAngles = angles;
-                }
-                else
-                {
-                    transform.eulerAngles = angles;
-                }
+                Put(transform, kind, isLocal, Blend(from, to, Ease(ease, t)), args);
                 break;
             case Kind.Shake:
                 if (t >= 1f)
@@ -311,26 +262,64 @@ public class iTween : MonoBehaviour
 
     // ---- helpers ----
 
-    private static Vector3 TargetPosition(Hashtable args, Vector3 current)
+    // An update call of a move or turn: one step from where the object is toward the goal.
+    private static void UpdateStep(GameObject target, Kind kind, Hashtable args)
     {
-        Vector3 goal = current;
-        object position = args["position"];
-        if (position is Vector3)
-        {
-            goal = (Vector3)position;
-        }
-        return new Vector3(GetFloat(args, "x", goal.x), GetFloat(args, "y", goal.y), GetFloat(args, "z", goal.z));
+        args = Clean(args);
+        Transform transform = target.transform;
+        bool local = GetBool(args, "islocal");
+        Vector3 current = Current(transform, kind, local);
+        Vector3 goal = Goal(args, kind, current);
+        Put(transform, kind, local, Step(current, goal, GetFloat(args, "time", DefaultTime)), args);
     }
 
-    private static Vector3 TargetRotation(Hashtable args, Vector3 current)
+    // Where the object is: its position for a move, its angles for a turn.
+    private static Vector3 Current(Transform transform, Kind kind, bool local)
+    {
+        if (kind == Kind.Move)
+        {
+            return local ? transform.localPosition : transform.position;
+        }
+        return local ? transform.localEulerAngles : transform.eulerAngles;
+    }
+
+    // "position" for a move or "rotation" for a turn (else where the object is), with "x", "y" and "z" put in its
+    // place where given; a turn's goal angles are taken within half a turn of the current angles.
+    private static Vector3 Goal(Hashtable args, Kind kind, Vector3 current)
     {
         Vector3 goal = current;
-        object rotation = args["rotation"];
-        if (rotation is Vector3)
+        object target = args[kind == Kind.Move ? "position" : "rotation"];
+        if (target is Vector3)
         {
-            goal = (Vector3)rotation;
+            goal = (Vector3)target;
         }
-        return new Vector3(GetFloat(args, "x", goal.x), GetFloat(args, "y", goal.y), GetFloat(args, "z", goal.z));
+        goal = new Vector3(GetFloat(args, "x", goal.x), GetFloat(args, "y", goal.y), GetFloat(args, "z", goal.z));
+        return kind == Kind.Move ? goal : NearAngles(current, goal);
+    }
+
+    // Puts the object at the position (then turns it toward "looktarget") for a move, at the angles for a turn.
+    private static void Put(Transform transform, Kind kind, bool local, Vector3 value, Hashtable args)
+    {
+        if (kind == Kind.Move)
+        {
+            if (local)
+            {
+                transform.localPosition = value;
+            }
+            else
+            {
+                transform.position = value;
+            }
+            Look(transform, args);
+        }
+        else if (local)
+        {
+            transform.localEulerAngles = value;
+        }
+        else
+        {
+            transform.eulerAngles = value;
+        }
     }
 
     // Turns the object toward "looktarget" (a point), if given.
