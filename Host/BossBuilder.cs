@@ -25,8 +25,8 @@ public static class BossBuilder
         boss.havingSP = 30f;
         // meetLevel counts up at each meeting: 1 and 2 run away at 80% and 50% HP, 3 is the final.
         boss.meetLevel = 0;
-        boss.bodyTransform = StagePrefabs.Child(go, "Body", Vector3.zero).transform;
-        boss.centerTransform = StagePrefabs.Child(go, "Center", Vector3.zero).transform;
+        boss.bodyTransform = SceneKit.Make("Body", go, Vector3.zero).transform;
+        boss.centerTransform = SceneKit.Make("Center", go, Vector3.zero).transform;
         boss.deadEffect = StagePrefabs.Fx("efx_" + name + "_Dead");
         boss.efx_PartsBreak = StagePrefabs.FxSound("efx_PartsBreak");
         boss.originalTexture = SceneKit.Blank<Texture>(name + "_Texture");
@@ -36,7 +36,7 @@ public static class BossBuilder
         for (int i = 0; i < 5; i++)
         {
             boss.partsMaterial[i] = SceneKit.Blank<Material>(name + "_" + partNames[i]);
-            GameObject part = StagePrefabs.Child(go, partNames[i], partPlaces[i]);
+            GameObject part = SceneKit.Make(partNames[i], go, partPlaces[i]);
             SceneKit.Sphere(part, 1.5f);
             part.AddComponent<ZoneObject>();
             BossPartsCollider collider = part.AddComponent<BossPartsCollider>();
@@ -59,11 +59,11 @@ public static class BossBuilder
         AnimatorController states;
         Boss01 boss = Boss<Boss01>("Boss01", new Vector3(0f, 20f, -20f), out states);
         GameObject go = boss.gameObject;
-        boss.shootingTransform = StagePrefabs.Child(go, "ShootingPosition", new Vector3(0f, 2f, -3f)).transform;
+        boss.shootingTransform = SceneKit.Make("ShootingPosition", go, new Vector3(0f, 2f, -3f)).transform;
         boss.wingPosition = new Transform[]
         {
-            StagePrefabs.Child(go, "WingPosition_L", new Vector3(-5f, 1f, 0f)).transform,
-            StagePrefabs.Child(go, "WingPosition_R", new Vector3(5f, 1f, 0f)).transform
+            SceneKit.Make("WingPosition_L", go, new Vector3(-5f, 1f, 0f)).transform,
+            SceneKit.Make("WingPosition_R", go, new Vector3(5f, 1f, 0f)).transform
         };
         boss.randomTargetPosition = new Vector3(1f, 1f, 0f);
         boss.enemyBullet = StagePrefabs.StraightBullet("EnemyBullet_Boss01", 1f, CommonValue.Attribute.Normal, 25f, 0.6f);
@@ -89,8 +89,8 @@ public static class BossBuilder
         Boss01WindWarning windWarning = warning.AddComponent<Boss01WindWarning>();
         windWarning.targetTransform = new Transform[]
         {
-            StagePrefabs.Child(warning, "Target_L", new Vector3(-3f, 0f, 0f)).transform,
-            StagePrefabs.Child(warning, "Target_R", new Vector3(3f, 0f, 0f)).transform
+            SceneKit.Make("Target_L", warning, new Vector3(-3f, 0f, 0f)).transform,
+            SceneKit.Make("Target_R", warning, new Vector3(3f, 0f, 0f)).transform
         };
         boss.enemyAttack_Wind_Warning = warning;
 
@@ -102,7 +102,7 @@ public static class BossBuilder
         GameObject finalBullet = SceneKit.Prefab("EnemyAttack_Boss01_FinalBullet");
         SceneKit.Sphere(finalBullet, 1f);
         finalBullet.AddComponent<EnemyBullet>().damageAmount = 1f;
-        StagePrefabs.Child(finalBullet, "AutoRolling", Vector3.zero).AddComponent<FixedRotation>();
+        SceneKit.Make("AutoRolling", finalBullet, Vector3.zero).AddComponent<FixedRotation>();
         boss.enemyAttack_Final_Bullet = finalBullet;
         boss.efx_Breath = StagePrefabs.Fx("efx_Boss01_Breath");
         boss.efx_Breath2 = StagePrefabs.Fx("efx_Boss01_Breath2");
@@ -133,12 +133,12 @@ public static class BossBuilder
         AnimatorController states;
         Boss02 boss = Boss<Boss02>("Boss02", new Vector3(0f, -50f, -20f), out states);
         GameObject go = boss.gameObject;
-        boss.leftHand = StagePrefabs.Child(go, "LeftHand", new Vector3(-4f, 2f, -3f)).transform;
-        boss.rightHand = StagePrefabs.Child(go, "RightHand", new Vector3(4f, 2f, -3f)).transform;
+        boss.leftHand = SceneKit.Make("LeftHand", go, new Vector3(-4f, 2f, -3f)).transform;
+        boss.rightHand = SceneKit.Make("RightHand", go, new Vector3(4f, 2f, -3f)).transform;
         boss.tailMissileTransform = new Transform[8];
         for (int i = 0; i < 8; i++)
         {
-            boss.tailMissileTransform[i] = StagePrefabs.Child(go, "TailMissilePosition" + i, new Vector3(i - 3.5f, 4f, 4f)).transform;
+            boss.tailMissileTransform[i] = SceneKit.Make("TailMissilePosition" + i, go, new Vector3(i - 3.5f, 4f, 4f)).transform;
         }
         boss.efx_Claw_Left = StagePrefabs.Fx("efx_Boss02_Claw_Left");
         boss.efx_Claw_Right = StagePrefabs.Fx("efx_Boss02_Claw_Right");
@@ -187,7 +187,7 @@ public static class BossBuilder
         // The earthquake raises a pillar (layer Structure) in a lane ahead: a shelter from the
         // breath, broken by bullets or by time.
         GameObject quake = SceneKit.Prefab("EnemyBullet_Boss02_Earthquake");
-        GameObject pillar = StagePrefabs.Child(quake, "Pillar", new Vector3(0f, 0f, 20f));
+        GameObject pillar = SceneKit.Make("Pillar", quake, new Vector3(0f, 0f, 20f));
         pillar.layer = LayerMask.NameToLayer("Structure");
         SceneKit.Box(pillar, new Vector3(3f, 8f, 2f));
         pillar.AddComponent<ZoneObject>();
@@ -198,7 +198,7 @@ public static class BossBuilder
 
         // The breath: a wall of cold coming at the dragon; a pillar stops it.
         GameObject breath = SceneKit.Prefab("EnemyBullet_Boss02_Breath");
-        GameObject breathWall = StagePrefabs.Child(breath, "BreathWall", new Vector3(0f, 0f, 25f));
+        GameObject breathWall = SceneKit.Make("BreathWall", breath, new Vector3(0f, 0f, 25f));
         SceneKit.Box(breathWall, new Vector3(4f, 4f, 2f));
         EnemyBullet_Boss02_Breath breathHit = breathWall.AddComponent<EnemyBullet_Boss02_Breath>();
         breathHit.damageAmount = 1f;
@@ -275,10 +275,8 @@ public static class BossBuilder
     }
 
     // The ground the dragon stands on to fight Boss02: it stops 36 ahead and slows the dragon.
-    public static GameObject BossGround(GameObject parent, Vector3 localPosition)
+    public static void BossGround(GameObject parent, Vector3 localPosition)
     {
-        GameObject go = StagePrefabs.Child(parent, "BossGround", localPosition);
-        go.AddComponent<BossGround>();
-        return go;
+        SceneKit.Make("BossGround", parent, localPosition).AddComponent<BossGround>();
     }
 }

@@ -19,18 +19,18 @@ public static class StagePatterns
         go.AddComponent<InteractSpeed>();
         if (callsNext)
         {
-            StagePrefabs.Child(go, "NextPatternCaller", Vector3.zero).AddComponent<NextPatternCaller>().callZPos = -100f;
+            SceneKit.Make("NextPatternCaller", go, Vector3.zero).AddComponent<NextPatternCaller>().callZPos = -100f;
         }
-        Disabler disabler = StagePrefabs.Child(go, "Disabler", new Vector3(0f, 0f, 300f)).AddComponent<Disabler>();
+        Disabler disabler = SceneKit.Make("Disabler", go, new Vector3(0f, 0f, 300f)).AddComponent<Disabler>();
         disabler.disableZPos = -30f;
         disabler.disableObject = go;
         return go;
     }
 
     // Calls `amount` enemies of EnemyManager slot enemyIndex (1-based) when 80 ahead of the dragon.
-    public static EnemyCaller Caller(GameObject pattern, float z, int enemyIndex, int amount, float distanceZ, EnemyCaller.AppearLine line = EnemyCaller.AppearLine.Random)
+    public static void Caller(GameObject pattern, float z, int enemyIndex, int amount, float distanceZ, EnemyCaller.AppearLine line = EnemyCaller.AppearLine.Random)
     {
-        EnemyCaller caller = StagePrefabs.Child(pattern, "EnemyCaller" + enemyIndex, new Vector3(0f, 0f, z)).AddComponent<EnemyCaller>();
+        EnemyCaller caller = SceneKit.Make("EnemyCaller" + enemyIndex, pattern, new Vector3(0f, 0f, z)).AddComponent<EnemyCaller>();
         caller.enemyIndex = enemyIndex;
         caller.enemyAmount = amount;
         caller.callZPos = 80f;
@@ -39,7 +39,6 @@ public static class StagePatterns
         caller.randomPosition = new Vector3(1f, 1f, 2f);
         caller.delayTime = 0.5f;
         caller.isMoving = true;
-        return caller;
     }
 
     public static void Place(GameObject pattern, GameObject prefab, Vector3 localPosition)
@@ -52,7 +51,7 @@ public static class StagePatterns
 
     public static void Clouds(GameObject pattern, float z, bool moving, GameObject cloud)
     {
-        CloudCaller caller = StagePrefabs.Child(pattern, "CloudCaller", new Vector3(0f, 0f, z)).AddComponent<CloudCaller>();
+        CloudCaller caller = SceneKit.Make("CloudCaller", pattern, new Vector3(0f, 0f, z)).AddComponent<CloudCaller>();
         caller.cloud = cloud;
         caller.movingCloud = moving;
         // Only the upper row: the dragon meets them when it jumps.
@@ -151,11 +150,10 @@ public static class StagePatterns
         return set;
     }
 
-    public static BossCaller BossCaller(GameObject pattern, float z)
+    public static void BossCaller(GameObject pattern, float z)
     {
-        BossCaller caller = StagePrefabs.Child(pattern, "BossCaller", new Vector3(0f, 0f, z)).AddComponent<BossCaller>();
+        BossCaller caller = SceneKit.Make("BossCaller", pattern, new Vector3(0f, 0f, z)).AddComponent<BossCaller>();
         caller.bossCallZPos = 60f;
         caller.bossCallType = global::BossCaller.BossCallKind.BossFight;
-        return caller;
     }
 }

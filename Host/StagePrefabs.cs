@@ -6,11 +6,6 @@ public static class StagePrefabs
 {
     // Small shapes used again and again.
 
-    public static GameObject Child(GameObject parent, string name, Vector3 localPosition)
-    {
-        return SceneKit.Make(name, parent, localPosition);
-    }
-
     // A plain effect: only an object to be placed (art is missing).
     public static GameObject Fx(string name)
     {
@@ -29,7 +24,7 @@ public static class StagePrefabs
     public static GameObject FxParticle(string name, float duration)
     {
         GameObject go = SceneKit.Prefab(name);
-        ParticleSystem particle = Child(go, "Particle", Vector3.zero).AddComponent<ParticleSystem>();
+        ParticleSystem particle = SceneKit.Make("Particle", go, Vector3.zero).AddComponent<ParticleSystem>();
         particle.duration = duration;
         return go;
     }
@@ -44,7 +39,7 @@ public static class StagePrefabs
         bullet.attr = attr;
         bullet.speed = speed;
         bullet.deadEffect = Fx(name + "_Hit");
-        bullet.bodyTransform = Child(go, "Body", Vector3.zero).transform;
+        bullet.bodyTransform = SceneKit.Make("Body", go, Vector3.zero).transform;
         return go;
     }
 
@@ -52,7 +47,7 @@ public static class StagePrefabs
     // after its cool-down while the dragon stays in it (EnemyBullet_Constant).
     public static T Hitbox<T>(GameObject go, float damage, Vector3 boxCenter, Vector3 boxSize) where T : EnemyBullet
     {
-        GameObject box = Child(go, "Hit", boxCenter);
+        GameObject box = SceneKit.Make("Hit", go, boxCenter);
         SceneKit.Box(box, boxSize);
         T hit = box.AddComponent<T>();
         hit.damageAmount = damage;
@@ -108,6 +103,14 @@ public static class StagePrefabs
 
     // Enemies.
 
+    // An attack whose animation event calls the enemy's method at 0.5 s; its end hands back to normal.
+    static void Attack(AnimatorController states, float length, string method)
+    {
+        AnimatorState attack = states.AddState("Attack", length);
+        attack.AddEvent(0.5f, method);
+        attack.AddBehaviour<SMB_OnEnd_ActionReady>();
+    }
+
     // The shape every enemy shares: a trigger collider and a ZoneObject on the root (bullets and the
     // melee zone find it), body and center children, an animator with a "Reset" state (OnEnable
     // sets it), and the base values.
@@ -123,8 +126,8 @@ public static class StagePrefabs
         enemy.havingScore = 10f;
         enemy.havingEXP = 10;
         enemy.havingSP = 5f;
-        enemy.bodyTransform = Child(go, "Body", Vector3.zero).transform;
-        enemy.centerTransform = Child(go, "Center", new Vector3(0f, 0.5f, 0f)).transform;
+        enemy.bodyTransform = SceneKit.Make("Body", go, Vector3.zero).transform;
+        enemy.centerTransform = SceneKit.Make("Center", go, new Vector3(0f, 0.5f, 0f)).transform;
         enemy.deadEffect = FxSound("efx_" + name + "_Dead");
         enemy.sfx_Dead = SceneKit.Blank<AudioClip>("SFX_" + name + "_Dead");
         states = SceneKit.Animate(go);
@@ -138,13 +141,11 @@ public static class StagePrefabs
         Enemy01 enemy = Enemy<Enemy01>("Enemy01", 4f * level, 20f, out states);
         enemy.changeZPos = 3f;
         enemy.chaseSpeed = 60f;
-        enemy.attackTransform = Child(enemy.gameObject, "AttackPosition", new Vector3(0f, 0f, 0.5f)).transform;
+        enemy.attackTransform = SceneKit.Make("AttackPosition", enemy.gameObject, new Vector3(0f, 0f, 0.5f)).transform;
         // Appears, turns toward the dragon and chases it; the attack bites when close.
         states.AddState("Reset", 1f, "Turn").AddBehaviour<SMB_Enemy01_Appear>();
         states.AddState("Turn", 1f).AddBehaviour<SMB_Enemy01_Turn>();
-        AnimatorState attack = states.AddState("Attack", 1f);
-        attack.AddEvent(0.5f, "CheckAttack");
-        attack.AddBehaviour<SMB_OnEnd_ActionReady>();
+        Attack(states, 1f, "CheckAttack");
         states.AddState("Grab", 0f);
         return enemy.gameObject;
     }
@@ -154,7 +155,7 @@ public static class StagePrefabs
         AnimatorController states;
         Enemy03 enemy = Enemy<Enemy03>("Enemy03", 6f * level, 8f, out states);
         enemy.explodeZPos = 6f;
-        enemy.attackTransform = Child(enemy.gameObject, "AttackPosition", new Vector3(0f, 0f, 1f)).transform;
+        enemy.attackTransform = SceneKit.Make("AttackPosition", enemy.gameObject, new Vector3(0f, 0f, 1f)).transform;
         // Its attack reaches down its lane toward the dragon while the effect lasts.
         enemy.attackEffect = FxParticle("efx_Enemy03_Attack", 1.5f);
         Hitbox<EnemyBullet_Constant>(enemy.attackEffect, 1f, new Vector3(0f, 0f, -20f), new Vector3(3f, 3f, 40f));
@@ -174,11 +175,9 @@ public static class StagePrefabs
         enemy.limitZPos = 25f;
         enemy.enemyBullet = StraightBullet("EnemyBullet_Enemy04", 1f, CommonValue.Attribute.Normal, 25f, 0.5f);
         enemy.attackStartEffect = Fx("efx_Enemy04_Shoot");
-        enemy.shootingTransform = Child(enemy.gameObject, "ShootingPosition", new Vector3(0f, 0f, 1f)).transform;
+        enemy.shootingTransform = SceneKit.Make("ShootingPosition", enemy.gameObject, new Vector3(0f, 0f, 1f)).transform;
         enemy.randomTargetPosition = new Vector3(1f, 1f, 0f);
-        AnimatorState attack = states.AddState("Attack", 1.5f);
-        attack.AddEvent(0.5f, "Shoot");
-        attack.AddBehaviour<SMB_OnEnd_ActionReady>();
+        Attack(states, 1.5f, "Shoot");
         return enemy.gameObject;
     }
 
@@ -209,16 +208,14 @@ public static class StagePrefabs
     {
         AnimatorController states;
         Enemy12 enemy = Enemy<Enemy12>("Enemy12", 6f * level, 2f, out states);
-        enemy.shootingTransform = Child(enemy.gameObject, "ShootingPosition", new Vector3(0f, 1f, 0f)).transform;
+        enemy.shootingTransform = SceneKit.Make("ShootingPosition", enemy.gameObject, new Vector3(0f, 1f, 0f)).transform;
         GameObject bullet = SceneKit.Prefab("EnemyBullet_Enemy12");
         SceneKit.Sphere(bullet, 0.8f);
         EnemyBullet_Enemy12 lob = bullet.AddComponent<EnemyBullet_Enemy12>();
         lob.damageAmount = 1f;
-        lob.bodyTransform = Child(bullet, "Body", Vector3.zero).transform;
+        lob.bodyTransform = SceneKit.Make("Body", bullet, Vector3.zero).transform;
         enemy.bullet = bullet;
-        AnimatorState attack = states.AddState("Attack", 1f);
-        attack.AddEvent(0.5f, "ShootBullet");
-        attack.AddBehaviour<SMB_OnEnd_ActionReady>();
+        Attack(states, 1f, "ShootBullet");
         return enemy.gameObject;
     }
 
@@ -242,7 +239,7 @@ public static class StagePrefabs
         AnimatorController states;
         Enemy14 enemy = Enemy<Enemy14>("Enemy14", 4f * level, 5f, out states);
         enemy.bullet = StraightBullet("EnemyBullet_Ink", 0.5f, CommonValue.Attribute.Ink, 20f, 0.6f);
-        enemy.shootingTransform = Child(enemy.gameObject, "ShootingPosition", new Vector3(0f, 0f, -0.5f)).transform;
+        enemy.shootingTransform = SceneKit.Make("ShootingPosition", enemy.gameObject, new Vector3(0f, 0f, -0.5f)).transform;
         enemy.sfx_Shoot = SceneKit.Blank<AudioClip>("SFX_Enemy14_Shoot");
         AnimatorState attack = states.AddState("Attack", 1.5f);
         attack.AddEvent(0.5f, "ShootInk");
@@ -264,14 +261,12 @@ public static class StagePrefabs
     {
         AnimatorController states;
         Enemy16 enemy = Enemy<Enemy16>("Enemy16", 5f * level, 6f, out states);
-        enemy.shootingTransform = Child(enemy.gameObject, "ShootingPosition", new Vector3(0f, 1f, 0f)).transform;
+        enemy.shootingTransform = SceneKit.Make("ShootingPosition", enemy.gameObject, new Vector3(0f, 1f, 0f)).transform;
         GameObject bullet = SceneKit.Prefab("EnemyBullet_Enemy16");
         SceneKit.Sphere(bullet, 0.8f);
         bullet.AddComponent<EnemyBullet_Enemy16>().damageAmount = 1f;
         enemy.bullet = bullet;
-        AnimatorState attack = states.AddState("Attack", 1f);
-        attack.AddEvent(0.5f, "ShootBullet");
-        attack.AddBehaviour<SMB_OnEnd_ActionReady>();
+        Attack(states, 1f, "ShootBullet");
         states.AddState("Attack_Melee", 0f);
         return enemy.gameObject;
     }
@@ -306,7 +301,7 @@ public static class StagePrefabs
     {
         GameObject go = SceneKit.Prefab(name);
         go.layer = LayerMask.NameToLayer("Structure");
-        GameObject pillar = Child(go, "Pillar", new Vector3(-6f, 0f, 0f));
+        GameObject pillar = SceneKit.Make("Pillar", go, new Vector3(-6f, 0f, 0f));
         pillar.layer = LayerMask.NameToLayer("Structure");
         SceneKit.Box(pillar, new Vector3(3f, 12f, 3f));
         Hurdle hurdle = go.AddComponent<Hurdle>();
@@ -321,7 +316,7 @@ public static class StagePrefabs
     // A nest on a lane above the track: shot down, it brings its target down (Collapse).
     public static GameObject Nest(GameObject parent, Vector3 localPosition, GameObject target)
     {
-        GameObject go = Child(parent, "Nest", localPosition);
+        GameObject go = SceneKit.Make("Nest", parent, localPosition);
         SceneKit.Sphere(go, 1.5f);
         go.AddComponent<ZoneObject>();
         DestructableTarget nest = go.AddComponent<DestructableTarget>();
@@ -335,7 +330,7 @@ public static class StagePrefabs
     public static GameObject Cloud()
     {
         GameObject go = SceneKit.Prefab("FrozenCloud");
-        GameObject cloud = Child(go, "Cloud", Vector3.zero);
+        GameObject cloud = SceneKit.Make("Cloud", go, Vector3.zero);
         SceneKit.Sphere(cloud, 2f);
         cloud.AddComponent<FrozenCloud>();
         return go;

@@ -1,5 +1,6 @@
 // The lobby scene "Title": status, upgrades, item shop, popups, stage select, settings, social
 // and debug buttons, and the loading screen.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -65,35 +66,17 @@ public static class TitleScene
 
         // Upgrade panels of the dragon and Me, sliding open and shut
         GameObject dragonPanel = SlidePanel(ui, "Slide_Dragon", canvas, () => UIManager_Lobby.instance.OnClick_Dragon(), out ui.slide_Dragon);
-        ui.text_DragonLife = SceneKit.MakeText("Text_DragonLife", dragonPanel);
-        ui.text_DragonDamage = SceneKit.MakeText("Text_DragonDamage", dragonPanel);
-        ui.text_DragonEXPSync = SceneKit.MakeText("Text_DragonEXPSync", dragonPanel);
-        ui.text_DragonSubWeaponBullet = SceneKit.MakeText("Text_DragonSubWeaponBullet", dragonPanel);
-        ui.text_DragonSubWeaponDelay = SceneKit.MakeText("Text_DragonSubWeaponDelay", dragonPanel);
-        ui.text_NeedGem_Bullet = SceneKit.MakeText("Text_NeedGem_Bullet", dragonPanel);
-        ui.text_NeedGem_DragonEXPLevel = SceneKit.MakeText("Text_NeedGem_DragonEXPLevel", dragonPanel);
-        ui.text_NeedGem_DragonSUBLevel = SceneKit.MakeText("Text_NeedGem_DragonSUBLevel", dragonPanel);
-        ui.button_UpgradeBullet = LobbyButton(ui, "Button_UpgradeBullet", dragonPanel, () => LobbyManager.instance.UpgradeDragonBuy(0));
-        ui.button_UpgradeDragonEXP = LobbyButton(ui, "Button_UpgradeDragonEXP", dragonPanel, () => LobbyManager.instance.UpgradeDragonBuy(1));
-        ui.button_UpgradeDragonSUB = LobbyButton(ui, "Button_UpgradeDragonSUB", dragonPanel, () => LobbyManager.instance.UpgradeDragonBuy(2));
-        ui.slot_DragonAttack = Slots("Slot_DragonAttack", dragonPanel, 7);
-        ui.slot_DragonEXPExchange = Slots("Slot_DragonEXPExchange", dragonPanel, 5);
-        ui.slot_DragonSubBullet = Slots("Slot_DragonSubBullet", dragonPanel, 5);
+        UpgradeContent(ui, dragonPanel, index => LobbyManager.instance.UpgradeDragonBuy(index),
+            new[] { "Text_DragonLife", "Text_DragonDamage", "Text_DragonEXPSync", "Text_DragonSubWeaponBullet", "Text_DragonSubWeaponDelay",
+                "Text_NeedGem_Bullet", "Text_NeedGem_DragonEXPLevel", "Text_NeedGem_DragonSUBLevel" },
+            new[] { "Button_UpgradeBullet", "Button_UpgradeDragonEXP", "Button_UpgradeDragonSUB" },
+            new[] { "Slot_DragonAttack", "Slot_DragonEXPExchange", "Slot_DragonSubBullet" });
 
         GameObject mePanel = SlidePanel(ui, "Slide_Me", canvas, () => UIManager_Lobby.instance.OnClick_Me(), out ui.slide_ME);
-        ui.text_MeHP = SceneKit.MakeText("Text_MeHP", mePanel);
-        ui.text_MeWeapon = SceneKit.MakeText("Text_MeWeapon", mePanel);
-        ui.text_MeSP = SceneKit.MakeText("Text_MeSP", mePanel);
-        ui.text_MeAP = SceneKit.MakeText("Text_MeAP", mePanel);
-        ui.text_NeedGem_Weapon = SceneKit.MakeText("Text_NeedGem_Weapon", mePanel);
-        ui.text_NeedGem_MeSPLevel = SceneKit.MakeText("Text_NeedGem_MeSPLevel", mePanel);
-        ui.text_NeedGem_MeAPLevel = SceneKit.MakeText("Text_NeedGem_MeAPLevel", mePanel);
-        ui.button_UpgradeWeapon = LobbyButton(ui, "Button_UpgradeWeapon", mePanel, () => LobbyManager.instance.UpgradeMeBuy(0));
-        ui.button_UpgradeMeSP = LobbyButton(ui, "Button_UpgradeMeSP", mePanel, () => LobbyManager.instance.UpgradeMeBuy(1));
-        ui.button_UpgradeMeAP = LobbyButton(ui, "Button_UpgradeMeAP", mePanel, () => LobbyManager.instance.UpgradeMeBuy(2));
-        ui.slot_MeAttack = Slots("Slot_MeAttack", mePanel, 7);
-        ui.slot_MeSP = Slots("Slot_MeSP", mePanel, 5);
-        ui.slot_MeAP = Slots("Slot_MeAP", mePanel, 5);
+        UpgradeContent(ui, mePanel, index => LobbyManager.instance.UpgradeMeBuy(index),
+            new[] { "Text_MeHP", "Text_MeWeapon", "Text_MeSP", "Text_MeAP", "Text_NeedGem_Weapon", "Text_NeedGem_MeSPLevel", "Text_NeedGem_MeAPLevel" },
+            new[] { "Button_UpgradeWeapon", "Button_UpgradeMeSP", "Button_UpgradeMeAP" },
+            new[] { "Slot_MeAttack", "Slot_MeSP", "Slot_MeAP" });
 
         // Popups: event notices, the shop's confirm popup and the debug popup
         List<Text> titles = new List<Text>(), descs = new List<Text>(), prices = new List<Text>();
@@ -191,6 +174,25 @@ public static class TitleScene
         controller.AddState("SlideOut", 0.5f).AddBehaviour<SMB_SliderStatus>();
         LobbyButton(ui, "Button_" + name.Substring(name.IndexOf('_') + 1), canvas, onClick);
         return panel.panel;
+    }
+
+    // An upgrade panel's texts, its three buy buttons (upgrade 0, 1, 2) and their rows of level slots
+    // (7, 5, 5), each in the lobby's field of the same name (Text_X in text_X), as the inspector wires them.
+    static void UpgradeContent(UIManager_Lobby ui, GameObject panel, Action<int> buy, string[] texts, string[] buttons, string[] slots)
+    {
+        foreach (string name in texts)
+            Wire(ui, name, SceneKit.MakeText(name, panel));
+        for (int i = 0; i < 3; i++)
+        {
+            int index = i;
+            Wire(ui, buttons[i], LobbyButton(ui, buttons[i], panel, () => buy(index)));
+            Wire(ui, slots[i], Slots(slots[i], panel, i == 0 ? 7 : 5));
+        }
+    }
+
+    static void Wire(UIManager_Lobby ui, string name, object value)
+    {
+        typeof(UIManager_Lobby).GetField(char.ToLower(name[0]) + name.Substring(1)).SetValue(ui, value);
     }
 
     static GameObject[] Slots(string name, GameObject parent, int count)

@@ -1,10 +1,10 @@
+/*
+ * The dragon's bullet, pooled by DragonShot. A main bullet flies along the direction it is given;
+ * a sub bullet homes on the nearest enemy. A hit damages the enemy or the boss part, and a hit or
+ * the end of its range sends the bullet back to its pool.
+ */
 using UnityEngine;
 
-/// <summary>
-/// The dragon's bullet, pooled by DragonShot. A main bullet flies along the direction it is given;
-/// a sub bullet homes on the nearest enemy. A hit damages the enemy or the boss part, and a hit or
-/// the end of its range sends the bullet back to its pool.
-/// </summary>
 public class Bullet : MonoBehaviour
 {
     public bool isSubBullet = false;

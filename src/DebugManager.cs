@@ -1,9 +1,9 @@
+/*
+ * Shows debug lines on the screen, one Text a line.
+ */
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// Shows debug lines on the screen, one Text a line.
-/// </summary>
 public class DebugManager : MonoBehaviour
 {
     public static DebugManager instance;

@@ -1,9 +1,9 @@
+/*
+ * An upgrade panel of the lobby (Me, Dragon) that slides open and shut: Slide starts the slide
+ * animation, and SMB_SliderStatus sends OnAnimEnd when it is over.
+ */
 using UnityEngine;
 
-/// <summary>
-/// An upgrade panel of the lobby (Me, Dragon) that slides open and shut: Slide starts the slide
-/// animation, and SMB_SliderStatus sends OnAnimEnd when it is over.
-/// </summary>
 public class SlidePanel : MonoBehaviour
 {
     public GameObject panel;

@@ -1,11 +1,11 @@
+/*
+ * Makes the stage's patterns one after another: each new pattern is placed ahead of the dragon
+ * and moves toward it like the rest of the world. GamePlayManager.currentPhase chooses the
+ * pattern set (1: patterns, 2: patternsB, 3: patternsC), and every bossCallInterval-th pattern is
+ * the boss pattern that calls the boss.
+ */
 using UnityEngine;
 
-/// <summary>
-/// Makes the stage's patterns one after another: each new pattern is placed ahead of the dragon
-/// and moves toward it like the rest of the world. GamePlayManager.currentPhase chooses the
-/// pattern set (1: patterns, 2: patternsB, 3: patternsC), and every bossCallInterval-th pattern is
-/// the boss pattern that calls the boss.
-/// </summary>
 public class StageManager : MonoBehaviour
 {
     public static StageManager instance;

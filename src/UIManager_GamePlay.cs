@@ -1,12 +1,12 @@
+/*
+ * The in-game HUD and screens: the play panel with score, multiplier, HP, SP, lives and the
+ * time-attack clock, the filters and notices that damage turns on, the distance bar, and the
+ * pause, game over, time-attack game over and result screens.
+ */
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 
-/// <summary>
-/// The in-game HUD and screens: the play panel with score, multiplier, HP, SP, lives and the
-/// time-attack clock, the filters and notices that damage turns on, the distance bar, and the
-/// pause, game over, time-attack game over and result screens.
-/// </summary>
 public class UIManager_GamePlay : MonoBehaviour
 {
     public static UIManager_GamePlay instance = null;

@@ -1,11 +1,11 @@
+/*
+ * The lobby's item shop: it shows the gems and which items are owned, buys an item with gems, and
+ * grants a random boost when the lobby's rewarded ad has been watched.
+ */
 using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 
-/// <summary>
-/// The lobby's item shop: it shows the gems and which items are owned, buys an item with gems, and
-/// grants a random boost when the lobby's rewarded ad has been watched.
-/// </summary>
 public class UIManager_ItemShop : MonoBehaviour
 {
     public static UIManager_ItemShop instance = null;

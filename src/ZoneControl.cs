@@ -1,10 +1,10 @@
+/*
+ * A trigger zone around Me: it keeps the ZoneObjects that are inside it, and Me attacks an object
+ * as soon as one comes in.
+ */
 using UnityEngine;
 using System.Collections.Generic;
 
-/// <summary>
-/// A trigger zone around Me: it keeps the ZoneObjects that are inside it, and Me attacks an object
-/// as soon as one comes in.
-/// </summary>
 public class ZoneControl : MonoBehaviour
 {
     protected List<GameObject> objectsInZone = new List<GameObject>();

@@ -1,9 +1,9 @@
+/*
+ * The dragon's homing range: the zone ahead of it in which DragonShot aims its bullets. It only
+ * keeps its objects, and picks those in front of the shooting position.
+ */
 using UnityEngine;
 
-/// <summary>
-/// The dragon's homing range: the zone ahead of it in which DragonShot aims its bullets. It only
-/// keeps its objects, and picks those in front of the shooting position.
-/// </summary>
 public class ZoneControl_Range : ZoneControl
 {
     protected override void OnTriggerEnter(Collider other)

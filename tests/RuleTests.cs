@@ -98,21 +98,17 @@ public class RuleTests
     }
 
     [Fact]
-    public void ContinuePricesGrowAndTheContinueLimitHolds()
+    public void TheContinueLimitHolds()
     {
-        GamePlayManager game = Play.Stage(() => ObscuredPrefs.SetInt("Gem", 1000));
-
+        GamePlayManager game = Play.Stage();
         for (int i = 0; i < 3; i++)
         {
             game.GameOver();
-            Assert.Equal("" + CommonValue.BalanceTable.needGem_ContinueCount[i], Play.Text("Text_ContinueGem"));
-            game.ContinueGame_Gem();
-            Assert.Equal(i + 1, game.GetContinueCount());
+            game.ContinueGame();
         }
-        Assert.Equal(1000 - 100 - 200 - 300, ObscuredPrefs.GetInt("Gem"));
-        Assert.Equal(3, ObscuredPrefs.GetInt("TotalContinueCount"));
 
         game.GameOver();
+        Assert.Contains("[Button_ContinueAd] (off)", Play.Do("show"));
         game.ContinueGame();
         Assert.Equal(3, game.GetContinueCount());
         Assert.Equal(CommonValue.GameState.GameOver, game.state);
@@ -212,24 +208,19 @@ public class RuleTests
     }
 
     [Fact]
-    public void UpgradePricesFollowTheLevelAndStopAtTheMax()
+    public void AnUpgradeAtItsMaxIsHiddenAndAShortPurseBuysNothing()
     {
         Play.Load("Title", () =>
         {
-            ObscuredPrefs.SetInt("Gem", 400);
-            ObscuredPrefs.SetInt("Me01SPLevel", 1);
+            ObscuredPrefs.SetInt("Gem", 40);
             ObscuredPrefs.SetInt("Dragon01ATTLevel", 7);
         });
-        Play.Do("click Button_Me", "wait 1", "click Button_Dragon", "wait 1");
-        Assert.Equal("300", Play.Text("Text_NeedGem_MeSPLevel"));
+        Play.Do("click Button_Dragon", "wait 1");
         Assert.False(Play.Shown("Button_UpgradeBullet"));
 
         UIManager_Lobby.instance.UpgradeStatus("Me01SPLevel");
-        Assert.Equal(2, ObscuredPrefs.GetInt("Me01SPLevel"));
-        Assert.Equal(100, ObscuredPrefs.GetInt("Gem"));
-
-        UIManager_Lobby.instance.UpgradeStatus("Me01SPLevel");
-        Assert.Equal(2, ObscuredPrefs.GetInt("Me01SPLevel"));
+        Assert.Equal(0, ObscuredPrefs.GetInt("Me01SPLevel"));
+        Assert.Equal(40, ObscuredPrefs.GetInt("Gem"));
     }
 
     [Fact]

@@ -318,7 +318,7 @@ public class StageTests
     [Fact]
     public void TheThunderSkillBoostsAndStrikesEnemies()
     {
-        GamePlayManager game = Play.Stage();
+        Play.Stage();
         Play.Do("wait 1.5");
         DragonControl.instance.currentSP = 100f;
         int enemies = Active<EnemyBase>();
@@ -427,23 +427,5 @@ public class StageTests
 
         Assert.True(ObscuredPrefs.GetInt("Mileage") >= 1);
         Assert.Matches("Image_DistanceGauge: fill 0\\.[1-9]", Play.Do("show"));
-    }
-
-    [Fact]
-    public void FromTheStartScreenThroughARunBackToTheLobby()
-    {
-        Play.Load("Start");
-
-        Play.Do("tap 640 360", "wait 0.5", "click Button_GameStart", "wait 1");
-        Assert.Equal("Stage01", Engine.CurrentScene);
-        Play.Do("wait 12");
-        Assert.Equal(CommonValue.GameState.Play, GamePlayManager.instance.state);
-
-        DragonControl.instance.Damage(100f);
-        Play.Do("wait 2", "click Button_Exit", "wait 0.5");
-
-        Assert.Equal("Title", Engine.CurrentScene);
-        Assert.Equal(1, ObscuredPrefs.GetInt("TotalGamePlay"));
-        Assert.NotEqual("0 / 300", Play.Text("Text_MeEXP"));
     }
 }

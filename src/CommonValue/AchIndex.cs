@@ -1,8 +1,8 @@
+/*
+ * Achievements; AchTable's arrays and the stored "Ach000" keys are indexed by (int)AchIndex.
+ */
 namespace CommonValue
 {
-    /// <summary>
-    /// Achievements; AchTable's arrays and the stored "Ach000" keys are indexed by (int)AchIndex.
-    /// </summary>
     public enum AchIndex
     {
         Clear_Stage01,

@@ -1,11 +1,11 @@
+/*
+ * The platform's id and the target of each achievement, indexed by (int)AchIndex. A target of
+ * 0 is an achievement checked without a count: it completes when it is checked.
+ */
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace CommonValue
 {
-    /// <summary>
-    /// The platform's id and the target of each achievement, indexed by (int)AchIndex. A target of
-    /// 0 is an achievement checked without a count: it completes when it is checked.
-    /// </summary>
     public static class AchTable
     {
         public static string[] achIDs =

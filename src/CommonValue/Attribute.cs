@@ -1,8 +1,8 @@
+/*
+ * The kind of a hit on the dragon; DragonControl.Damage and MeControl.Damage react to each.
+ */
 namespace CommonValue
 {
-    /// <summary>
-    /// The kind of a hit on the dragon; DragonControl.Damage and MeControl.Damage react to each.
-    /// </summary>
     public enum Attribute
     {
         Normal,

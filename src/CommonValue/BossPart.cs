@@ -1,8 +1,8 @@
+/*
+ * The five parts of a boss; BossBase indexes parts and partsMaterial with it.
+ */
 namespace CommonValue
 {
-    /// <summary>
-    /// The five parts of a boss; BossBase indexes parts and partsMaterial with it.
-    /// </summary>
     public enum BossPart
     {
         Head = 0,

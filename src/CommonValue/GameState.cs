@@ -1,8 +1,8 @@
+/*
+ * The state of one play session held by GamePlayManager.state.
+ */
 namespace CommonValue
 {
-    /// <summary>
-    /// The state of one play session held by GamePlayManager.state.
-    /// </summary>
     public enum GameState
     {
         Play,

@@ -1,8 +1,8 @@
+/*
+ * The stored "Language" numbers: StartManager writes them and the lobby cycles 0 to 4.
+ */
 namespace CommonValue
 {
-    /// <summary>
-    /// The stored "Language" numbers: StartManager writes them and the lobby cycles 0 to 4.
-    /// </summary>
     public enum LanguageSet
     {
         ENGLISH = 0,

@@ -1,8 +1,8 @@
+/*
+ * The popups LobbyManager shows after a run, one a call of PopupEvent, in this order.
+ */
 namespace CommonValue
 {
-    /// <summary>
-    /// The popups LobbyManager shows after a run, one a call of PopupEvent, in this order.
-    /// </summary>
     public enum LobbyEvent
     {
         MileageItem,

@@ -1,8 +1,8 @@
+/*
+ * Mileage rewards in the order of TextTable.mileagePopup_Desc_*; LobbyManager rolls 0 to 6.
+ */
 namespace CommonValue
 {
-    /// <summary>
-    /// Mileage rewards in the order of TextTable.mileagePopup_Desc_*; LobbyManager rolls 0 to 6.
-    /// </summary>
     public enum MileageItem
     {
         Gem50 = 0,

@@ -1,8 +1,8 @@
+/*
+ * Sound effects; SoundManager plays sfx[(int)index].
+ */
 namespace CommonValue
 {
-    /// <summary>
-    /// Sound effects; SoundManager plays sfx[(int)index].
-    /// </summary>
     public enum SFX
     {
         GemAppear,

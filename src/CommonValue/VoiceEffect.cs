@@ -1,8 +1,8 @@
+/*
+ * Voices of the dragon and Me; SoundManager plays voice[(int)index].
+ */
 namespace CommonValue
 {
-    /// <summary>
-    /// Voices of the dragon and Me; SoundManager plays voice[(int)index].
-    /// </summary>
     public enum VoiceEffect
     {
         Dragon01_Crash,
