@@ -103,6 +103,16 @@ public static class StagePrefabs
 
     // Enemies.
 
+    // A bullet that Enemy12 and Enemy16 lob at a lane.
+    static T LobBullet<T>(string name) where T : EnemyBullet
+    {
+        GameObject go = SceneKit.Prefab(name);
+        SceneKit.Sphere(go, 0.8f);
+        T bullet = go.AddComponent<T>();
+        bullet.damageAmount = 1f;
+        return bullet;
+    }
+
     // An attack whose animation event calls the enemy's method at 0.5 s; its end hands back to normal.
     static void Attack(AnimatorController states, float length, string method)
     {
@@ -209,12 +219,9 @@ public static class StagePrefabs
         AnimatorController states;
         Enemy12 enemy = Enemy<Enemy12>("Enemy12", 6f * level, 2f, out states);
         enemy.shootingTransform = SceneKit.Make("ShootingPosition", enemy.gameObject, new Vector3(0f, 1f, 0f)).transform;
-        GameObject bullet = SceneKit.Prefab("EnemyBullet_Enemy12");
-        SceneKit.Sphere(bullet, 0.8f);
-        EnemyBullet_Enemy12 lob = bullet.AddComponent<EnemyBullet_Enemy12>();
-        lob.damageAmount = 1f;
-        lob.bodyTransform = SceneKit.Make("Body", bullet, Vector3.zero).transform;
-        enemy.bullet = bullet;
+        EnemyBullet_Enemy12 lob = LobBullet<EnemyBullet_Enemy12>("EnemyBullet_Enemy12");
+        lob.bodyTransform = SceneKit.Make("Body", lob.gameObject, Vector3.zero).transform;
+        enemy.bullet = lob.gameObject;
         Attack(states, 1f, "ShootBullet");
         return enemy.gameObject;
     }
@@ -262,10 +269,7 @@ public static class StagePrefabs
         AnimatorController states;
         Enemy16 enemy = Enemy<Enemy16>("Enemy16", 5f * level, 6f, out states);
         enemy.shootingTransform = SceneKit.Make("ShootingPosition", enemy.gameObject, new Vector3(0f, 1f, 0f)).transform;
-        GameObject bullet = SceneKit.Prefab("EnemyBullet_Enemy16");
-        SceneKit.Sphere(bullet, 0.8f);
-        bullet.AddComponent<EnemyBullet_Enemy16>().damageAmount = 1f;
-        enemy.bullet = bullet;
+        enemy.bullet = LobBullet<EnemyBullet_Enemy16>("EnemyBullet_Enemy16").gameObject;
         Attack(states, 1f, "ShootBullet");
         states.AddState("Attack_Melee", 0f);
         return enemy.gameObject;
