@@ -40,11 +40,7 @@ public static class StageScene
         SceneKit.Make("ObjectContainer").tag = "ObjectContainer";
 
         GameObject dragon = BuildDragon();
-        // The camera sits under the EffectTween object, whose shake moves the view.
-        GameObject effectTween = SceneKit.Make("EffectTween");
-        effectTween.AddComponent<EffectTween>();
-        effectTween.AddComponent<CameraShake>();
-        BuildCamera(effectTween);
+        BuildCamera();
 
         GameObject light = SceneKit.Make("Directional Light");
         light.AddComponent<Light>().intensity = 1.5f;
@@ -222,13 +218,16 @@ public static class StageScene
         states.AddState("RideOnFromRight", 0.5f);
     }
 
-    static void BuildCamera(GameObject parent)
+    static void BuildCamera()
     {
-        GameObject go = SceneKit.Make("Main Camera", parent, new Vector3(0f, 2f, -6f));
+        GameObject go = SceneKit.Make("Main Camera", null, new Vector3(0f, 2f, -6f));
         go.tag = "MainCamera";
         go.AddComponent<Camera>();
         CameraMove move = go.AddComponent<CameraMove>();
         move.rateByTargetPosition = new Vector2(0.5f, 0.5f);
+        // The shake of a hit moves the view itself: a cutscene's end takes the camera out from under any parent.
+        go.AddComponent<EffectTween>();
+        go.AddComponent<CameraShake>();
 
         // A free-flying debug camera, off.
         GameObject debugCamera = SceneKit.Make("DebugCamera");

@@ -346,18 +346,21 @@ public class StageTests
     [Fact]
     public void DamageTurnsOnItsEffects()
     {
-        GamePlayManager game = Play.Stage();
+        Play.Load("Stage01");
+        Play.Do("wait 7");
+        GamePlayManager game = GamePlayManager.instance;
         Transform view = Camera.main.transform;
+        Vector3 held = view.position;
 
         DragonControl.instance.Damage(1f, CommonValue.Attribute.Ink);
         Assert.True(Play.Shown("Image_InkFilter"));
         Assert.True(Play.Shown("Image_DamageFilter"));
         Assert.Equal(1f, game.currentMultiPlier);
+        // The shake moves the view, past the intro's end too, and the view settles after it.
         Play.Do("wait 0.1");
-        // The shake moves the view: the camera sits under the shaken object.
-        Vector3 shake = EffectTween.instance.transform.position;
-        Assert.NotEqual(Vector3.zero, shake);
-        Assert.Equal(shake + view.localPosition, view.position);
+        Assert.True(Vector3.Distance(held, view.position) > 0.01f);
+        Play.Do("wait 1");
+        Assert.True(Vector3.Distance(held, view.position) < 0.001f);
         Play.Do("swipe 200 360 700 360");
         Assert.False(Play.Shown("Image_InkFilter"));
 

@@ -24,7 +24,8 @@ public class iTween : MonoBehaviour
 
     private const float DefaultTime = 1f;
     private const EaseType DefaultEase = EaseType.easeOutExpo;
-    // MoveUpdate and RotateUpdate cover this share of the remaining way per (time * UpdateShare) seconds.
+    // MoveUpdate and RotateUpdate ease toward the goal: a call covers 1 - e^(-deltaTime / (time * UpdateShare)) of
+    // the remaining way, so it never lands on the goal within one frame and the goal is near after about "time".
     private const float UpdateShare = 0.1f;
     // Closer than this, an update step lands on the target exactly.
     private const float ArriveDistance = 0.001f;
@@ -335,7 +336,7 @@ public class iTween : MonoBehaviour
     // A step of an update call: a share of the remaining way that grows with the frame time and shrinks with "time".
     private static Vector3 Step(Vector3 current, Vector3 goal, float time)
     {
-        float share = time > 0f ? Mathf.Clamp01(Time.deltaTime / (time * UpdateShare)) : 1f;
+        float share = time > 0f ? 1f - (float)Math.Exp(-Time.deltaTime / (time * UpdateShare)) : 1f;
         Vector3 next = Blend(current, goal, share);
         if (Distance(next, goal) < ArriveDistance)
         {
