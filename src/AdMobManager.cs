@@ -23,6 +23,7 @@ public class AdMobManager : MonoBehaviour {
             // A second copy, for example one from a reloaded scene, destroys its own object so
             // that only one manager stays across scenes.
             Destroy(this.gameObject);
+            return;
         }
         string _adUnitBanner = string.Empty;
         string _adUnitFull = string.Empty;

@@ -110,6 +110,7 @@ public class BossBase : EnemyBase
     {
         if (_bossState != BossState.BossFight) return;
 
+        currentHP -= vDamageAmount;
         if (meetLevel == 1 && currentHP <= maxHP * 0.8f)
         {
             currentHP = maxHP * 0.8f;
@@ -125,7 +126,6 @@ public class BossBase : EnemyBase
             currentHP = 0f;
             ChangeBossState(BossState.FinalAttack);
         }
-        currentHP -= vDamageAmount;
     }
 
     public virtual void RunAway()

@@ -70,7 +70,7 @@ public class CameraMove : MonoBehaviour
             prevPlayerPosition = targetTransform.position;
         }
 
-        if(!isBoosting)
+        if(!isBoosting && !isPanning)
         {
             Camera.main.fieldOfView = Mathf.MoveTowards(Camera.main.fieldOfView, defaultPerspective, behindZoomSpeed * Time.deltaTime);
         }

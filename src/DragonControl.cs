@@ -194,15 +194,15 @@ public class DragonControl : MonoBehaviour {
 			switch (this.State) {
 			case DragonState.Fronzen:
 				StopCoroutine(this._gameoverEnumerator);
-			    StartCoroutine(GameOverProcess(0.5f));
+			    StartCoroutine(this._gameoverEnumerator = GameOverProcess(0.5f));
 				break;
 			case DragonState.Event:
 				StopCoroutine(this._gameoverEnumerator);
-				StartCoroutine(GameOverProcess(0.1f));
+				StartCoroutine(this._gameoverEnumerator = GameOverProcess(0.1f));
 				break;
 			default:
 			    StopCoroutine(this._gameoverEnumerator);
-			    StartCoroutine(GameOverProcess(1.5f));
+			    StartCoroutine(this._gameoverEnumerator = GameOverProcess(1.5f));
 				break;
 			}
 
@@ -482,6 +482,11 @@ public class DragonControl : MonoBehaviour {
 	public void Crash( Vector3 obstaclePosition ){
 		currentHP -= 3;
 		GamePlayManager.instance.addMultiPlier ( -0.5f ) ;
+		if ( currentHP <= 0 ) {
+			currentHP = 0f;
+			Die_Damage ( ) ;
+			return;
+		}
 		Vector3 crashVec = _transform.position - obstaclePosition;
 		crashVec.y = 0f;
 		crashVec.z = 0f;

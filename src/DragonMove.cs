@@ -90,8 +90,8 @@ public class DragonMove : MonoBehaviour
                             // && minimum distance was met to disqualify the touch
                             if (time < maxSwipeTime && distance > minSwipeDist)
                             {
-                                //check the direction and cast enum to that direction
-                                float swipeAngle = Mathf.Sign(touch.position.y - startPos.y);
+                                //check the direction and cast enum to that direction (0 degrees is to the left, 90 up)
+                                float swipeAngle = Mathf.Atan2(touch.position.y - startPos.y, startPos.x - touch.position.x) * Mathf.Rad2Deg;
                                 if (swipeAngle > 60 && swipeAngle < 120)
                                 {
                                     lastSwipe = SwipeDirection.Up;
@@ -104,7 +104,7 @@ public class DragonMove : MonoBehaviour
                                 {
                                     lastSwipe = SwipeDirection.Left;
                                 }
-                                else if (swipeAngle > 150 && swipeAngle < -150)
+                                else if (swipeAngle > 150 || swipeAngle < -150)
                                 {
                                     lastSwipe = SwipeDirection.Right;
                                 }

@@ -39,7 +39,7 @@ public class FrozenCloud : MonoBehaviour
 
     IEnumerator UpdateMovement() {
 
-        while (true) {
+        while (isMoving) {
 
             if (this.transform.position.z <= moveZPos) {
 

@@ -1,6 +1,6 @@
 /*
- * Keeps a rigidbody bouncing inside the dragon's movement box by reversing its velocity on x or y
- * whenever its position goes past plus or minus moveLimit on that axis.
+ * Keeps a rigidbody bouncing inside the dragon's movement box by turning its velocity on x or y
+ * back toward the box whenever its position goes past plus or minus moveLimit on that axis.
  */
 using UnityEngine;
 
@@ -21,18 +21,18 @@ public class InBoundVelocity : MonoBehaviour {
     private Vector2 dragonMoveLimit;
     void Update()
     {
-        // Only the sign of the velocity changes and the position is not clamped, so the velocity
-        // flips again on every frame the object is still outside the box.
+        // The velocity is pointed back into the box, so it keeps heading in on every frame the
+        // object is still outside.
         if (_transform.position.x > dragonMoveLimit.x || _transform.position.x < -dragonMoveLimit.x)
         {
             Vector3 _tempV = _rigidbody.velocity;
-            _tempV.x = _tempV.x * -1;
+            _tempV.x = Mathf.Abs(_tempV.x) * -Mathf.Sign(_transform.position.x);
             _rigidbody.velocity = _tempV;
         }
         if (_transform.position.y > dragonMoveLimit.y || _transform.position.y < -dragonMoveLimit.y)
         {
             Vector3 _tempV = _rigidbody.velocity;
-            _tempV.y = _tempV.y * -1;
+            _tempV.y = Mathf.Abs(_tempV.y) * -Mathf.Sign(_transform.position.y);
             _rigidbody.velocity = _tempV;
         }
     }

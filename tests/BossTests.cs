@@ -122,10 +122,11 @@ public class BossTests
         }
         boss.Damage(1f);
 
+        // The hit that reaches the threshold changes the state; no hit goes below it.
         Assert.Equal(meeting, boss.meetLevel);
-        Assert.Equal(Mathf.RoundToInt((1f - threshold) * boss.maxHP) + 1, hits);
+        Assert.Equal(Mathf.RoundToInt((1f - threshold) * boss.maxHP), hits);
         Assert.Equal(then, State(boss));
-        Assert.Equal(threshold * boss.maxHP - 1f, HP(boss), 3);
+        Assert.Equal(threshold * boss.maxHP, HP(boss), 3);
     }
 
     [Fact]

@@ -137,7 +137,7 @@ public class LobbyTests
         Play.Do("click Button_ItemShop", "click Button_LobbyAd");
 
         Assert.Equal("BOOST GET!", Play.Text("Text_NoticeTitle"));
-        Assert.True(ObscuredPrefs.GetBool("Boost_DragonEXP") || ObscuredPrefs.GetBool("Boost_Gem"));
+        Assert.True(ObscuredPrefs.GetBool("Boost_DragonEXP") || ObscuredPrefs.GetBool("Boost_MeEXP") || ObscuredPrefs.GetBool("Boost_Gem"));
     }
 
     [Fact]
@@ -198,9 +198,11 @@ public class LobbyTests
         Assert.Equal("Title", Engine.CurrentScene);
         Play.Do("click Button_StageUp", "click Button_GameStart");
         Assert.StartsWith("NOW LOADING", Play.Text("Text_LoadingProgress"));
-        Play.Do("wait 1");
+        string log = Play.Do("wait 1");
 
         Assert.Equal("Stage01", Engine.CurrentScene);
+        // The stage's own ad manager gives way to the lobby's: no second banner is made.
+        Assert.DoesNotContain("created", log);
         Assert.Equal(1, ObscuredPrefs.GetInt("LastSelectedStage"));
     }
 

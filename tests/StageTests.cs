@@ -197,6 +197,13 @@ public class StageTests
         Play.Do("wait 3");
         Assert.Equal(CommonValue.GameState.GameOver, game.state);
         Assert.Equal("GAME OVER", Play.Text("Text_GameOver"));
+
+        // A crash that takes the last HP ends the game too.
+        game = Play.Stage();
+        DragonControl.instance.currentHP = 3f;
+        DragonControl.instance.Crash(Dragon.position + Vector3.right);
+        Play.Do("wait 2");
+        Assert.Equal(CommonValue.GameState.GameOver, game.state);
     }
 
     [Fact]
@@ -250,6 +257,32 @@ public class StageTests
         Assert.Equal(DragonControl.DragonState.Normal, DragonControl.instance.State);
         Assert.False(Play.Shown("Text_TabNotice"));
         Assert.Equal(1, ObscuredPrefs.GetInt("TotalBreakingIceCount"));
+
+        // A moving cloud that is set still stops where it is.
+        FrozenCloud cloud = new GameObject("Cloud").AddComponent<FrozenCloud>();
+        cloud.transform.position = new Vector3(1.3f, 0.7f, 50f);
+        cloud.SetMoving(true);
+        Play.Do("wait 0.1");
+        cloud.SetMoving(false);
+        Vector3 stopped = cloud.transform.position;
+        Play.Do("wait 0.5");
+        Assert.Equal(stopped, cloud.transform.position);
+    }
+
+    [Fact]
+    public void AFragmentOutsideTheMoveBoxTurnsBackIn()
+    {
+        Play.Stage();
+        GameObject fragment = new GameObject("Fragment");
+        fragment.transform.position = new Vector3(9f, 0f, 20f);
+        Rigidbody body = fragment.AddComponent<Rigidbody>();
+        body.useGravity = false;
+        body.velocity = new Vector3(3f, 0f, 0f);
+        fragment.AddComponent<InBoundVelocity>();
+
+        Play.Do("wait 1");
+
+        Assert.True(fragment.transform.position.x < 8f);
     }
 
     [Fact]
@@ -309,7 +342,10 @@ public class StageTests
         Play.Do("wait 0.02");
         Rigidbody body = MeControl.instance.GetComponent<Rigidbody>();
         body.velocity = new Vector3(0f, body.velocity.y, 0f);
-        Play.Do("wait 3");
+        // The view pans and zooms out while Me flies.
+        Play.Do("wait 0.5");
+        Assert.True(Camera.main.fieldOfView > 63f);
+        Play.Do("wait 2.5");
 
         Assert.Equal(MeControl.MeState.Normal, MeControl.instance.State);
         Assert.Equal(1, ObscuredPrefs.GetInt("TotalCatchCount"));
