@@ -23,7 +23,7 @@ public class DestructableTarget : MonoBehaviour {
 
 
 	void OnTriggerEnter(Collider other) {
-		if(other.gameObject.gameObject.layer==LayerMask.NameToLayer("Bullet")){
+		if(other.gameObject.gameObject.layer==LayerMask.NameToLayer("Bullet") && healthPoint>0){
 			healthPoint--;
 			if(healthPoint<=0){
 				Destruct();

@@ -138,8 +138,8 @@ public class Enemy13 : EnemyBase
         {
             GameObject vEffect = Instantiate(deadEffect) as GameObject;
             vEffect.transform.position = _transform.position;
-            _transform.SetParent(GameObject.FindGameObjectWithTag("EnemyPool").transform);
         }
+        _transform.SetParent(GameObject.FindGameObjectWithTag("EnemyPool").transform);
 
         GiveScore(havingScore, currentMultiPlier <= 0.01f ? 0.01f : currentMultiPlier);
         GiveEXP();

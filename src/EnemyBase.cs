@@ -173,8 +173,8 @@ public class EnemyBase : MonoBehaviour
         {
             GameObject vEffect = Instantiate(deadEffect) as GameObject;
             vEffect.transform.position = _transform.position;
-            _transform.SetParent(GameObject.FindGameObjectWithTag("EnemyPool").transform);
         }
+        _transform.SetParent(GameObject.FindGameObjectWithTag("EnemyPool").transform);
 
         GiveScore(havingScore, currentMultiPlier <= 0.01f ? 0.01f : currentMultiPlier);
         GiveEXP();

@@ -35,7 +35,7 @@ public class EnemyBullet_AttackDirection : EnemyBullet
     {
         if (other.gameObject.CompareTag("Dragon"))
         {
-            DragonControl.instance.Damage(damageAmount, attr, attackDirection.position);
+            DragonControl.instance.Damage(damageAmount, attr, other.transform.position - attackDirection.position);
         }
     }
 }

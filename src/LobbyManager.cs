@@ -417,7 +417,6 @@ public class LobbyManager : MonoBehaviour
 			break;
 		case 1:
 			ObscuredPrefs.SetBool("Boost_MeEXP", true);
-			ObscuredPrefs.SetBool("Boost_DragonEXP", true);
 			UIManager_Lobby.instance.SetPopupInfo("BOOST GET!", boostDesc, img_Popup_MeBoost, true);
 			UIManager_Lobby.instance.ShowPopupNotice();
 			break;

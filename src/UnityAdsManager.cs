@@ -58,7 +58,7 @@ public class UnityAdsManager : MonoBehaviour
         if (Application.internetReachability == NetworkReachability.NotReachable)
             return;
 
-        if (Advertisement.IsReady())
+        if (Advertisement.IsReady("lobbyAds"))
         {
             ShowOptions options = new ShowOptions();
             options.resultCallback = HandleShowResult_Lobby;

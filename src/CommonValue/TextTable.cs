@@ -126,7 +126,7 @@ namespace CommonValue
             "You got 100 gems",
             "You got 200gems",
             "You got Shield item",
-            "You got Position item",
+            "You got Potion item",
             "You got Fire item",
             "You got Thunder item"
         };
