@@ -273,12 +273,9 @@ public class StageTests
     public void AFragmentOutsideTheMoveBoxTurnsBackIn()
     {
         Play.Stage();
-        GameObject fragment = new GameObject("Fragment");
+        GameObject fragment = Object.Instantiate(ObjectPool.instance.fragment[0]);
         fragment.transform.position = new Vector3(9f, 0f, 20f);
-        Rigidbody body = fragment.AddComponent<Rigidbody>();
-        body.useGravity = false;
-        body.velocity = new Vector3(3f, 0f, 0f);
-        fragment.AddComponent<InBoundVelocity>();
+        fragment.GetComponent<Rigidbody>().velocity = new Vector3(3f, 0f, 0f);
 
         Play.Do("wait 1");
 
