@@ -73,13 +73,13 @@ public class AchievementManager : MonoBehaviour {
         // example, 3 of 10 reports 30. A vValue of 0 reports 100 outright.
         if (vValue != 0)
         {
-            Social.ReportProgress(CommonValue.AchTable.achIDs[(int)index],(float)vValue / (float)(int)CommonValue.AchTable.needNumber[(int)index] * 100f, (bool success) =>
+            Social.ReportProgress(CommonValue.AchTable.achIDs[(int)index],(float)vValue / (int)CommonValue.AchTable.needNumber[(int)index] * 100f, (bool success) =>
             {
             });
         }
         else
         {
-            Social.ReportProgress(CommonValue.AchTable.achIDs[(int)index], (double)100f, (bool success) =>
+            Social.ReportProgress(CommonValue.AchTable.achIDs[(int)index], 100f, (bool success) =>
             {
 
             });
