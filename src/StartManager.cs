@@ -13,23 +13,23 @@ public class StartManager : MonoBehaviour
             switch (Application.systemLanguage)
             {
                 case (SystemLanguage.Korean):
-                    ObscuredPrefs.SetInt("Language", 1);
+                    ObscuredPrefs.SetInt("Language", (int)CommonValue.LanguageSet.KOREAN);
                     break;
 
                 case (SystemLanguage.Japanese):
-                    ObscuredPrefs.SetInt("Language", 2);
+                    ObscuredPrefs.SetInt("Language", (int)CommonValue.LanguageSet.JAPANESE);
                     break;
 
                 case (SystemLanguage.ChineseSimplified):
-                    ObscuredPrefs.SetInt("Language", 3);
+                    ObscuredPrefs.SetInt("Language", (int)CommonValue.LanguageSet.SIMPLIFIED_CHINESE);
                     break;
 
                 case (SystemLanguage.ChineseTraditional):
-                    ObscuredPrefs.SetInt("Language", 4);
+                    ObscuredPrefs.SetInt("Language", (int)CommonValue.LanguageSet.TRADITIONAL_CHINESE);
                     break;
 
                 default:
-                    ObscuredPrefs.SetInt("Language", 0);
+                    ObscuredPrefs.SetInt("Language", (int)CommonValue.LanguageSet.ENGLISH);
                     break;
             }
         }
