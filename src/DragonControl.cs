@@ -584,7 +584,6 @@ public class DragonControl : MonoBehaviour {
 	}
 
 	IEnumerator Dragon01SkillProcess(){
-		this.currentSP = (ObscuredFloat)(float)this.currentSP;
 		float elapsedTime = 0f;
 		while ( true ) {
 			elapsedTime += Time.deltaTime;
@@ -619,14 +618,14 @@ public class DragonControl : MonoBehaviour {
 				break;
 			}
 
-			EnemyBase[] enemyInActive = GameObject.FindWithTag("EnemyContainer").GetComponentsInChildren<EnemyBase>();
+			EnemyBase[] activeEnemies = GameObject.FindWithTag("EnemyContainer").GetComponentsInChildren<EnemyBase>();
 			skillEffectCoolTime += Time.deltaTime ;
 			if ( skillEffectCoolTime >= 0.1f ) {
 				skillEffectCoolTime = 0f;
-				if ( enemyInActive.Length != 0 && enemyInActive[0] != null ) {
+				if ( activeEnemies.Length != 0 && activeEnemies[0] != null ) {
 					obj_Skill_Lightning[lightningIndex].transform.position = _transform.position;
 					LightningSource lightning = obj_Skill_Lightning[lightningIndex].GetComponent< LightningSource >();
-					lightning.targets[0] = enemyInActive[0].transform;
+					lightning.targets[0] = activeEnemies[0].transform;
 					lightning.StrikeOnce();
 
 					++lightningIndex;
@@ -646,7 +645,7 @@ public class DragonControl : MonoBehaviour {
 						break;
 					}
 
-					enemyInActive[0].Dead ( ) ;
+					activeEnemies[0].Dead ( ) ;
 				} else {
 					Vector3 dummyPostion;
 					dummyPostion.x = UnityEngine.Random.Range(6.00f,12.00f);
