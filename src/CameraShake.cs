@@ -24,11 +24,11 @@ public class CameraShake : MonoBehaviour
 	{
 		yield return null;
 
-		float deltaTime = 0f;
+		float elapsedTime = 0f;
 
-		while (deltaTime < shakeTime)
+		while (elapsedTime < shakeTime)
 		{
-			deltaTime += Time.deltaTime;
+			elapsedTime += Time.deltaTime;
 
 			Vector3 pos = Vector3.zero;
 

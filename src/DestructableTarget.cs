@@ -10,14 +10,14 @@ public class DestructableTarget : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		var tmpTrans =this.transform.position;
+		var tempPosition =this.transform.position;
 		switch(Random.Range(0,3)){
-			case 0: tmpTrans.x=CommonValue.CommonPosition.LEFTLINE.x;break;
-			case 1: tmpTrans.x=CommonValue.CommonPosition.CENTERLINE.x;break;
-			case 2: tmpTrans.x=CommonValue.CommonPosition.RIGHTLINE.x;break;
+			case 0: tempPosition.x=CommonValue.CommonPosition.LEFTLINE.x;break;
+			case 1: tempPosition.x=CommonValue.CommonPosition.CENTERLINE.x;break;
+			case 2: tempPosition.x=CommonValue.CommonPosition.RIGHTLINE.x;break;
 		}
 	
-		this.transform.position=tmpTrans;
+		this.transform.position=tempPosition;
 	}
 
 
@@ -38,8 +38,8 @@ public class DestructableTarget : MonoBehaviour {
 	}
 	public void Destruct(){
 		if(efx_Dead!=null){
-			var tmp=Instantiate(efx_Dead) as GameObject;
-			tmp.transform.position=this.transform.position;
+			var efx=Instantiate(efx_Dead) as GameObject;
+			efx.transform.position=this.transform.position;
 		}
 		targetObject.SendMessage("Collapse");
 		Destroy(this.gameObject);

@@ -5,7 +5,7 @@ public class EnemyBullet_Boss02_ThrowIce01 : EnemyBullet
 {
 
 
-	private Vector3 targetTransform;
+	private Vector3 targetPosition;
 
     public float moveSpeed = 10f;
 
@@ -38,13 +38,13 @@ public class EnemyBullet_Boss02_ThrowIce01 : EnemyBullet
         float randomY = Random.Range(-0.6f, 0.6f);
 
         if(this.transform.position.x > 0f) {
-            targetTransform = new Vector3(3f, randomY, 0f);
+            targetPosition = new Vector3(3f, randomY, 0f);
         }
         else {
-            targetTransform = new Vector3(-3f, randomY, 0f);
+            targetPosition = new Vector3(-3f, randomY, 0f);
         }
 
-        Vector3 dirVector = targetTransform - this.transform.position;
+        Vector3 dirVector = targetPosition - this.transform.position;
 
         while (true) {
 

@@ -24,9 +24,9 @@ public class FrozenCloud : MonoBehaviour
 
         isMoving = vActive;
 
-        Vector3[] destTransform = CommonValue.CommonPosition.GetRandomPosition(1);
+        Vector3[] destPositions = CommonValue.CommonPosition.GetRandomPosition(1);
 
-        targetPosition = destTransform[0];
+        targetPosition = destPositions[0];
 
         if (isMoving)
         {

@@ -327,9 +327,9 @@ public class LobbyManager : MonoBehaviour
 
 	void CheckMileage()
 	{
-		bool val = ObscuredPrefs.GetBool("Event_MileageItem", false);
+		bool mileageItem = ObscuredPrefs.GetBool("Event_MileageItem", false);
 
-		if(!val)
+		if(!mileageItem)
 		{
 			return;
 		}
@@ -360,11 +360,11 @@ public class LobbyManager : MonoBehaviour
 
 	void CheckUnlockStage()
 	{
-		bool unlock_Stage02TA = ObscuredPrefs.GetBool("Event_Stage02Unlock", false);
+		bool unlock_Stage02 = ObscuredPrefs.GetBool("Event_Stage02Unlock", false);
 		bool unlock_Stage01_TA = ObscuredPrefs.GetBool("Event_Stage01_TimeAttack_Unlock", false);
 		bool unlock_Stage02_TA = ObscuredPrefs.GetBool("Event_Stage02_TimeAttack_Unlock", false);
 
-		if(unlock_Stage02TA)
+		if(unlock_Stage02)
 		{
 			lobbyEvent.Add(CommonValue.LobbyEvent.Unlock_Stage02, 0);
 			ObscuredPrefs.SetBool("Event_Stage02Unlock", false);

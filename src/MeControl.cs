@@ -73,13 +73,13 @@ public class MeControl : MonoBehaviour
             ObscuredPrefs.SetInt("Item04", 0);
         }        
         
-        int ATkX = ObscuredPrefs.GetInt("Me01ATTLevel", 1);
-        meleeDamage = CommonValue.BalanceTable.me01MeleeAttackDamage[ATkX] + meleeAttackBonusDamage;
+        int attackLevel = ObscuredPrefs.GetInt("Me01ATTLevel", 1);
+        meleeDamage = CommonValue.BalanceTable.me01MeleeAttackDamage[attackLevel] + meleeAttackBonusDamage;
 
-        GameObject copyENchantWeapon = Instantiate(efx_EnchantWeapon[ATkX - 1]) as GameObject;
-        copyENchantWeapon.transform.SetParent(enchantTransfrom);
-        copyENchantWeapon.transform.localPosition = Vector3.zero;
-        copyENchantWeapon.transform.localEulerAngles = Vector3.zero;
+        GameObject enchantWeapon = Instantiate(efx_EnchantWeapon[attackLevel - 1]) as GameObject;
+        enchantWeapon.transform.SetParent(enchantTransfrom);
+        enchantWeapon.transform.localPosition = Vector3.zero;
+        enchantWeapon.transform.localEulerAngles = Vector3.zero;
     }
 
     void Update()

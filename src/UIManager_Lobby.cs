@@ -786,22 +786,22 @@ public class UIManager_Lobby : MonoBehaviour {
 
     public void LanguageSlot_Prev()
     {
-        int _temp = ObscuredPrefs.GetInt("Language", 0);
-        _temp--;
-        if (_temp < 0)
-            _temp = 4;
+        int language = ObscuredPrefs.GetInt("Language", 0);
+        language--;
+        if (language < 0)
+            language = 4;
 
-        LobbyManager.instance.LanguageChange((CommonValue.LanguageSet)_temp);
+        LobbyManager.instance.LanguageChange((CommonValue.LanguageSet)language);
     }
 
     public void LanguageSlot_Next()
     {
-        int _temp = ObscuredPrefs.GetInt("Language", 0);
-        _temp++;
-        if (_temp >= 5)
-            _temp = 0;
+        int language = ObscuredPrefs.GetInt("Language", 0);
+        language++;
+        if (language >= 5)
+            language = 0;
 
-        LobbyManager.instance.LanguageChange((CommonValue.LanguageSet)_temp);
+        LobbyManager.instance.LanguageChange((CommonValue.LanguageSet)language);
     }
 
     public int GetStageIndex()
