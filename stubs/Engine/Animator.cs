@@ -235,7 +235,7 @@ namespace UnityEngine
             nextEvent = 0;
             foreach (StateMachineBehaviour b in Own(state))
             {
-                Call(b, 0);
+                Call(b, true);
                 if (!live || current != state)
                 {
                     return;
@@ -254,7 +254,7 @@ namespace UnityEngine
             }
             foreach (StateMachineBehaviour b in Own(old))
             {
-                Call(b, 2);
+                Call(b, false);
                 if (!live)
                 {
                     return;
@@ -292,12 +292,12 @@ namespace UnityEngine
             return list;
         }
 
-        private void Call(StateMachineBehaviour b, int which)
+        private void Call(StateMachineBehaviour b, bool enter)
         {
             AnimatorStateInfo info = new AnimatorStateInfo();
             try
             {
-                if (which == 0)
+                if (enter)
                 {
                     b.OnStateEnter(this, info, 0);
                 }

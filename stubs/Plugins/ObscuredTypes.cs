@@ -1,7 +1,6 @@
 // Stand-in for the anti-cheat plug-in's obscured types: ObscuredInt, ObscuredFloat and ObscuredBool hold a plain value
 // (no encryption) and convert to and from int, float and bool, so they work wherever the scripts use those.
 using System;
-using System.Globalization;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {

@@ -251,9 +251,8 @@ public class iTween : MonoBehaviour
 
     private void Complete()
     {
-        Hashtable done = args;
         End();
-        string method = done["oncomplete"] as string;
+        string method = args["oncomplete"] as string;
         if (string.IsNullOrEmpty(method))
         {
             return;
