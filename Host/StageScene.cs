@@ -39,7 +39,7 @@ public static class StageScene
         SceneKit.Make("BulletContainer").tag = "BulletContainer";
         SceneKit.Make("ObjectContainer").tag = "ObjectContainer";
 
-        GameObject dragon = BuildDragon();
+        BuildDragon();
         BuildCamera();
 
         GameObject light = SceneKit.Make("Directional Light");
@@ -116,7 +116,7 @@ public static class StageScene
 
     // The dragon (tag Dragon) under its parent, with Me on the saddle, the shooting position and the
     // homing range zone ahead.
-    static GameObject BuildDragon()
+    static void BuildDragon()
     {
         GameObject root = SceneKit.Make("DragonRoot");
         GameObject go = SceneKit.Make("Dragon", root);
@@ -188,7 +188,6 @@ public static class StageScene
 
         GameObject saddle = SceneKit.Make("SaddlePosition", go, new Vector3(0f, 1f, 0f));
         BuildMe(saddle);
-        return go;
     }
 
     static void BuildMe(GameObject saddle)
@@ -250,8 +249,8 @@ public static class StageScene
         SceneKit.MakeButton("Button_Pause", main, () => GamePlayManager.instance.Pause());
         SceneKit.MakeButton("Button_Skill", main, () => DragonControl.instance.OnClick_SkillButton());
         SceneKit.MakeButton("Button_DragonSkill", main, () => DragonControl.instance.OnButtonDown_DragonSkillButton());
-        ui.itemIcons = new GameObject[4];
-        for (int i = 0; i < 4; i++)
+        ui.itemIcons = new GameObject[CommonValue.BalanceTable.maxItemIndex];
+        for (int i = 0; i < CommonValue.BalanceTable.maxItemIndex; i++)
             ui.itemIcons[i] = SceneKit.MakeImage("Image_Item0" + (i + 1), main, false).gameObject;
         ui.tabNotice = SceneKit.MakeText("Text_TabNotice", main, "TAP TO BREAK THE ICE", false).gameObject;
         ui.damageFilter = SceneKit.MakeImage("Image_DamageFilter", main, false).gameObject;

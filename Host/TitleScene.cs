@@ -107,9 +107,9 @@ public static class TitleScene
         LobbyButton(ui, "Button_ItemShop", canvas, () => UIManager_Lobby.instance.OnClick_ItemShop());
         ui.popupItemShop = SceneKit.Make("Popup_ItemShop", canvas, false);
         shop.text_Gem = SceneKit.MakeText("Text_ShopGem", ui.popupItemShop);
-        shop.button_Item = new Button[4];
-        shop.icon_ItemOwned = new GameObject[4];
-        for (int i = 0; i < 4; i++)
+        shop.button_Item = new Button[CommonValue.BalanceTable.maxItemIndex];
+        shop.icon_ItemOwned = new GameObject[CommonValue.BalanceTable.maxItemIndex];
+        for (int i = 0; i < CommonValue.BalanceTable.maxItemIndex; i++)
         {
             int item = i;
             shop.button_Item[i] = LobbyButton(ui, "Button_Item0" + (i + 1), ui.popupItemShop, () => LobbyManager.instance.ItemBuy(item));
