@@ -1,4 +1,4 @@
-// The rules the jobs rest on, each through the game's own managers in a loaded stage.
+// The game's rules, each through the game's own managers in a loaded stage.
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;

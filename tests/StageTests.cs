@@ -1,4 +1,4 @@
-// The stage's jobs, played through the host's Stage01 scene.
+// Stage play, through the host's Stage01 scene.
 using System.Reflection;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
@@ -415,7 +415,6 @@ public class StageTests
         Play.Do("click Button_Pause");
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("PAUSE", Play.Text("Text_Pause"));
-        float z = Dragon.position.z;
         float score = GamePlayManager.instance.score;
         Play.Do("wait 2");
         Assert.Equal(score, GamePlayManager.instance.score);
